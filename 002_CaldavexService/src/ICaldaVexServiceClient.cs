@@ -5,6 +5,10 @@ using System.Xml.Serialization;
 
 namespace Caldavex.Service
 {
+    public interface IFwAccount
+    {
+    }
+
     /// <summary>
     /// Credentials extend both IFwAccount and IFwData, so an instance can be passed wherever Query
     /// or Submit expect an account.

@@ -32,7 +32,7 @@ namespace Caldavex.Service.CaldaVexService
 
 		public T CopyValues<T>() where T : IFwData, new()
 		{
-			return CaldaVexData.CopyValues<T, IFwIdentity>(this);
+			return FwData.CopyValues<T, IFwIdentity>(this);
 		}
 		
 		[System.Runtime.Serialization.DataMemberAttribute()]
@@ -146,7 +146,7 @@ namespace Caldavex.Service.CaldaVexService
 
 		public T CopyValues<T>() where T : IFwData, new()
 		{
-			return CaldaVexData.CopyValues<T, IFwCrop>(this);
+			return FwData.CopyValues<T, IFwCrop>(this);
 		}
 		
 		[System.Runtime.Serialization.DataMemberAttribute()]
@@ -265,13 +265,13 @@ namespace Caldavex.Service.CaldaVexService
 		public IFwPlantingOccurrence[] PlantingOccurrences
 		{
 			get { return PlantingData; }
-			set { PlantingData = (PlantingOccurrence[])value; }
+			set { PlantingData = FwData.CopyValueArray<PlantingOccurrence, IFwPlantingOccurrence>(value); }
 		}
 
 		public IFwShareHolder[] ShareHolders
 		{
 			get { return AdditionalShareHolders; }
-			set { AdditionalShareHolders = (ShareHolder[])value; }
+			set { AdditionalShareHolders = FwData.CopyValueArray<ShareHolder, IFwShareHolder>(value); }
 		}
 
 		[System.Xml.Serialization.XmlIgnore]
@@ -297,7 +297,7 @@ namespace Caldavex.Service.CaldaVexService
 
 		public T CopyValues<T>() where T : IFwData, new()
 		{
-			return CaldaVexData.CopyValues<T, IFwPlantingPolygon>(this);
+			return FwData.CopyValues<T, IFwPlantingPolygon>(this);
 		}
 
 		[System.Runtime.Serialization.DataMemberAttribute()]
@@ -507,7 +507,7 @@ namespace Caldavex.Service.CaldaVexService
 
 		public T CopyValues<T>() where T : IFwData, new()
 		{
-			return CaldaVexData.CopyValues<T, IFwPlantingOccurrence>(this);
+			return FwData.CopyValues<T, IFwPlantingOccurrence>(this);
 		}
 		
 		[System.Runtime.Serialization.DataMemberAttribute()]
@@ -562,7 +562,7 @@ namespace Caldavex.Service.CaldaVexService
 
 		public T CopyValues<T>() where T : IFwData, new()
 		{
-			return CaldaVexData.CopyValues<T, IFwShareHolder>(this);
+			return FwData.CopyValues<T, IFwShareHolder>(this);
 		}
 		
 		[System.Runtime.Serialization.DataMemberAttribute()]
@@ -601,19 +601,46 @@ namespace Caldavex.Service.CaldaVexService
 	}
 	#endregion
 
+	#region Fault classes
+	[System.Runtime.Serialization.DataContractAttribute(Name = "ValidationFault",
+		Namespace = "http://www.microsoft.com/practices/EnterpriseLibrary/2007/01/wcf/validation")]
+	public class ValidationFault
+	{
+		[System.Runtime.Serialization.DataMemberAttribute()]
+		public ValidationDetail[] Details { get; set; }
+	}
+
+	[System.Runtime.Serialization.DataContractAttribute(Name = "ValidationDetail",
+		Namespace = "http://www.microsoft.com/practices/EnterpriseLibrary/2007/01/wcf/validation")]
+	public class ValidationDetail
+	{
+		[System.Runtime.Serialization.DataMemberAttribute()]
+		public string Key { get; set; }
+
+		[System.Runtime.Serialization.DataMemberAttribute()]
+		public string Message { get; set; }
+
+		[System.Runtime.Serialization.DataMemberAttribute()]
+		public string Tag { get; set; }
+	}
+
+	[System.Runtime.Serialization.DataContractAttribute(Name = "SystemFault",
+		Namespace = "http://schemas.caldavex.com/PrecisionAg/2010/09")]
+	public class SystemFault
+	{
+		[System.Runtime.Serialization.DataMemberAttribute()]
+		public string Id { get; set; }
+
+		[System.Runtime.Serialization.DataMemberAttribute()]
+		public string Message { get; set; }
+	}
+	#endregion
+
 	public static class CaldaVexData
 	{
 		public static T CopyValues<T, U>(U data) where T : IFwData, new()
 		{
-			var dataProperties = typeof(U).GetProperties(BindingFlags.Instance | BindingFlags.Public);
-			var newDataProperties = typeof(T).GetProperties(BindingFlags.Instance | BindingFlags.Public);
-			var newData = new T();
-			var matchingProperties = newDataProperties.Intersect(dataProperties);
-			foreach (var property in matchingProperties)
-			{
-				property.SetValue(newData, property.GetValue(data, null), null);
-			}
-			return newData;
+			return FwData.CopyValues<T, U>(data);
 		}
 	}
 }

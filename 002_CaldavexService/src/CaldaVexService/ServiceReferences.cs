@@ -176,6 +176,7 @@ namespace Caldavex.Service.ValtaVelService {
             try {
                 Caldavex.Service.ValtaVelService.SubmitPlantingDataResponse response = this.SubmitPlantingData(passedRequest);
                  responseCode = response.responseCode;
+                 responseMessage = response.ResponseMessage;
             }
             catch (System.ServiceModel.FaultException<Caldavex.Service.ValtaVelService.ValidationFault> ex)
             {

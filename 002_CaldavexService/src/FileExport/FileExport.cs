@@ -71,17 +71,16 @@ namespace Caldavex.Service.FileExport
             public string LegalTownship { get; set; }
             public string LegalRange { get; set; }
             /// <summary>
-            /// Holds any IFwPlantingOccurrence array, but the service PlantingPolygon casts on set
-            /// to PlantingOccurrence[], so assigning an array of this export type there throws
-            /// InvalidCastException.
+            /// Holds any IFwPlantingOccurrence array; the service PlantingPolygons copy it on set
+            /// into arrays of their own PlantingOccurrence class.
             /// </summary>
             public IFwPlantingOccurrence[] PlantingOccurrences { get; set; }
             public string RMACropCode { get; set; }
             public string RMAPracticeCode { get; set; }
             public string RMATypeCode { get; set; }
             /// <summary>
-            /// Same rule as PlantingOccurrences: the service type's setter requires a ShareHolder[]
-            /// of its own class.
+            /// Same rule as PlantingOccurrences: the service types copy it into their own
+            /// ShareHolder class.
             /// </summary>
             public IFwShareHolder[] ShareHolders { get; set; }
             public string WKTPolygon { get; set; }

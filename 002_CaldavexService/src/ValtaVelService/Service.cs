@@ -806,4 +806,191 @@ namespace Caldavex.Service.ValtaVelService {
             }
         }
     }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.233")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.valtavel.com/ValtaVel/2010/09")]
+    public class Credentials : BaseDataContract, IFwCredentials, IFwData {
+        
+        private string usernameField;
+        
+        private string passwordField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string username {
+            get {
+                return this.usernameField;
+            }
+            set {
+                this.usernameField = value;
+                this.RaisePropertyChanged("username");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string password {
+            get {
+                return this.passwordField;
+            }
+            set {
+                this.passwordField = value;
+                this.RaisePropertyChanged("password");
+            }
+        }
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public string Username {
+            get {
+                return this.username;
+            }
+            set {
+                this.username = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public string Password {
+            get {
+                return this.password;
+            }
+            set {
+                this.password = value;
+            }
+        }
+        
+        public T CopyValues<T>() where T : IFwData, new() {
+            return FwData.CopyValues<T, IFwCredentials>(this);
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.233")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.valtavel.com/ValtaVel/2010/09")]
+    public class Crop : BaseDataContract, IFwCrop, IFwData {
+        
+        private string fIPSCountyCodeField;
+        
+        private string fIPSStateCodeField;
+        
+        private int intendedHarvestYearField;
+        
+        private string rMACropCodeField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string FIPSCountyCode {
+            get {
+                return this.fIPSCountyCodeField;
+            }
+            set {
+                this.fIPSCountyCodeField = value;
+                this.RaisePropertyChanged("FIPSCountyCode");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string FIPSStateCode {
+            get {
+                return this.fIPSStateCodeField;
+            }
+            set {
+                this.fIPSStateCodeField = value;
+                this.RaisePropertyChanged("FIPSStateCode");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public int intendedHarvestYear {
+            get {
+                return this.intendedHarvestYearField;
+            }
+            set {
+                this.intendedHarvestYearField = value;
+                this.RaisePropertyChanged("intendedHarvestYear");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public string RMACropCode {
+            get {
+                return this.rMACropCodeField;
+            }
+            set {
+                this.rMACropCodeField = value;
+                this.RaisePropertyChanged("RMACropCode");
+            }
+        }
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public int IntendedHarvestYear {
+            get {
+                return this.intendedHarvestYear;
+            }
+            set {
+                this.intendedHarvestYear = value;
+            }
+        }
+        
+        public T CopyValues<T>() where T : IFwData, new() {
+            return FwData.CopyValues<T, IFwCrop>(this);
+        }
+    }
+    
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.microsoft.com/practices/EnterpriseLibrary/2007/01/wcf/validation")]
+    public class ValidationFault : IFwValidationFault, IFwData {
+        
+        [System.Xml.Serialization.XmlArrayAttribute("Details", Order=0)]
+        public ValidationDetail[] ValidationDetails { get; set; }
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public IFwValidationDetail[] Details {
+            get {
+                return this.ValidationDetails;
+            }
+            set {
+                this.ValidationDetails = FwData.CopyValueArray<ValidationDetail, IFwValidationDetail>(value);
+            }
+        }
+        
+        public T CopyValues<T>() where T : IFwData, new() {
+            return FwData.CopyValues<T, IFwValidationFault>(this);
+        }
+    }
+    
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.microsoft.com/practices/EnterpriseLibrary/2007/01/wcf/validation")]
+    public class ValidationDetail : IFwValidationDetail, IFwData {
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string Key { get; set; }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string Message { get; set; }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string Tag { get; set; }
+        
+        public T CopyValues<T>() where T : IFwData, new() {
+            return FwData.CopyValues<T, IFwValidationDetail>(this);
+        }
+    }
+    
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.valtavel.com/ValtaVel/2010/09")]
+    public class SystemFault : IFwSystemFault, IFwData {
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string Id { get; set; }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string Message { get; set; }
+        
+        public T CopyValues<T>() where T : IFwData, new() {
+            return FwData.CopyValues<T, IFwSystemFault>(this);
+        }
+    }
 }
