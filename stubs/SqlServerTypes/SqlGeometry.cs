@@ -64,7 +64,7 @@ namespace Microsoft.SqlServer.Types
 
         public SqlGeometry STPointN(int n)
         {
-            return new SqlGeometry(((LineString)_geometry).GetPointN(n - 1));
+            return new SqlGeometry(_geometry.Factory.CreatePoint(_geometry.Coordinates[n - 1]));
         }
 
         public SqlDouble STX

@@ -6,12 +6,10 @@ using System.Reflection;
 namespace CNHVoyager2
 {
     /// <summary>
-    /// TypeIdentifier marks this as an equivalent (embedded) interop type. The scope GUID and name
-    /// must stay the same as on every other declaration of the type, or the runtime treats them as
-    /// unrelated types.
+    /// A plain interop type of this assembly, which the plug-in and the card stand-in share. The
+    /// GUID must stay the same as the card library's.
     /// </summary>
     [Guid("F2DF4C97-B1DE-441A-8180-BC81E8F7FCD3")]
-    [TypeIdentifierAttribute("90493ed9-6d41-422b-aeff-7459d769e251", "CNHVoyager2.CNHV2PrescriptionType")]
     public enum CNHV2PrescriptionType
     {
         /// <summary>
@@ -26,11 +24,12 @@ namespace CNHVoyager2
         /// 16-bit unsigned value, so it stays clear of the small consecutive codes before it. It
         /// must match the value the COM server sends, so leave it unchanged.
         /// </summary>
+        CNHV2PrescriptionTypeTableVariableRate,
+        CNHV2PrescriptionTypeSpatialVariableRate,
         CNHV2PrescriptionTypeUndefined = 65535
     }
 
     [Guid("F65F386E-9882-4860-AFBB-3D861966B660")]
-    [TypeIdentifierAttribute("90493ed9-6d41-422b-aeff-7459d769e251", "CNHVoyager2.CNHV2ProductForm")]
     public enum CNHV2ProductForm
     {
         CNHV2ProductFormOther,
@@ -39,11 +38,11 @@ namespace CNHVoyager2
         CNHV2ProductFormPlant,
         CNHV2ProductFormSeed,
         CNHV2ProductFormBulkSeed,
+        CNHV2ProductFormUnknown,
         CNHV2ProductFormUndefined = 65535
     }
 
     [Guid("27FD21E7-344A-4D57-B6B9-9744150FEE04")]
-    [TypeIdentifierAttribute("90493ed9-6d41-422b-aeff-7459d769e251", "CNHVoyager2.CNHV2ProductUsage")]
     public enum CNHV2ProductUsage
     {
         CNHV2ProductUsageGeneric,
@@ -54,11 +53,11 @@ namespace CNHVoyager2
         CNHV2ProductUsageInsecticide,
         CNHV2ProductUsagePesticide,
         CNHV2ProductUsageSeedPlant,
+        CNHV2ProductUsageUnknown,
         CNHV2ProductUsageUndefined = 65535
     }
 
     [Guid("55B4DE22-023A-45DC-BB2D-902D8116634B")]
-    [TypeIdentifierAttribute("90493ed9-6d41-422b-aeff-7459d769e251", "CNHVoyager2.CNHV2PropertyType")]
     public enum CNHV2PropertyType
     {
         /// <summary>
@@ -135,7 +134,6 @@ namespace CNHVoyager2
     }
 
     [Guid("48EAC4B9-BE1B-490D-956A-AE0633CD50F5")]
-    [TypeIdentifierAttribute("90493ed9-6d41-422b-aeff-7459d769e251", "CNHVoyager2.CNHV2SkyCondition")]
     public enum CNHV2SkyCondition
     {
         CNHV2SkyConditionSunny,
@@ -150,7 +148,6 @@ namespace CNHVoyager2
     }
 
     [Guid("87E0DED8-39EA-43D9-9229-838054DC4EC1")]
-    [TypeIdentifierAttribute("90493ed9-6d41-422b-aeff-7459d769e251", "CNHVoyager2.CNHV2SoilCondition")]
     public enum CNHV2SoilCondition
     {
         CNHV2SoilConditionFine,
@@ -162,7 +159,6 @@ namespace CNHVoyager2
     }
 
     [Guid("EA3EE004-B3FE-4AE8-A199-28EC5154AB2B")]
-    [TypeIdentifierAttribute("90493ed9-6d41-422b-aeff-7459d769e251", "CNHVoyager2.CNHV2SoilTexture")]
     public enum CNHV2SoilTexture
     {
         CNHV2SoilTextureSand,
@@ -182,7 +178,6 @@ namespace CNHVoyager2
     }
 
     [Guid("9D0EB656-3432-47F5-BCC6-88ADA4E4975E")]
-    [TypeIdentifierAttribute("90493ed9-6d41-422b-aeff-7459d769e251", "CNHVoyager2.CNHV2SwathType")]
     public enum CNHV2SwathType
     {
         CNHV2SwathTypeLine,
@@ -199,7 +194,6 @@ namespace CNHVoyager2
     }
 
     [Guid("51DA5B88-947E-409C-9FEE-8D3975F03E21")]
-    [TypeIdentifierAttribute("90493ed9-6d41-422b-aeff-7459d769e251", "CNHVoyager2.CNHV2WindDirection")]
     public enum CNHV2WindDirection
     {
         CNHV2WindDirectionNorth,
@@ -216,7 +210,6 @@ namespace CNHVoyager2
     }
 
     [Guid("3A3D0427-CCDC-4802-AAB2-79B410B544C1")]
-    [TypeIdentifierAttribute("90493ed9-6d41-422b-aeff-7459d769e251", "CNHVoyager2.CNHV2WorkStatusType")]
     public enum CNHV2WorkStatusType
     {
         CNHV2WorkStatusTypeOutofWork,
@@ -233,7 +226,6 @@ namespace CNHVoyager2
     /// </summary>
     [Guid("5C9BD614-EFE4-4544-A21E-72B5A141AD11")]
     [ComImport()]
-    [TypeIdentifierAttribute]
     public interface ICNHV2Attribute
     {
         object Value
@@ -266,7 +258,6 @@ namespace CNHVoyager2
     [Guid("3A3A6A6C-D8AD-4328-BCB6-E398635C16A3")]
     [ComImport()]
     [DefaultMemberAttribute("Item")]
-    [TypeIdentifierAttribute]
     public interface ICNHV2AttributeColl : IEnumerable
     {
         /// <summary>
@@ -290,7 +281,6 @@ namespace CNHVoyager2
 
     [Guid("72C0F341-790D-4D32-B24F-034FC99361F7")]
     [ComImport()]
-    [TypeIdentifierAttribute]
     public interface ICNHV2BoundaryPolygon
     {
         CNHV2SpatialPolygon SpatialPolygon
@@ -303,7 +293,6 @@ namespace CNHVoyager2
 
     [Guid("1683494B-3616-4588-BF63-ADDB104BC3F1")]
     [ComImport()]
-    [TypeIdentifierAttribute]
     public interface ICNHV2Card
     {
         /// <summary>
@@ -350,7 +339,6 @@ namespace CNHVoyager2
 
     [Guid("AF73EF42-E08B-46EA-8B6A-702F61725A44")]
     [ComImport()]
-    [TypeIdentifierAttribute]
     public interface ICNHV2Dataset
     {
         int ID
@@ -390,7 +378,6 @@ namespace CNHVoyager2
 
     [Guid("AAB74403-507F-4479-BDBD-8DA603F033A1")]
     [ComImport()]
-    [TypeIdentifierAttribute]
     public interface ICNHV2DatasetSample
     {
         /// <summary>
@@ -523,7 +510,6 @@ namespace CNHVoyager2
 
     [Guid("2EC6D450-7911-4EE6-B5F2-C0DDD399C64C")]
     [ComImport()]
-    [TypeIdentifierAttribute]
     public interface ICNHV2DatasetSampleColl : IEnumerable
     {
         /// <summary>
@@ -550,7 +536,6 @@ namespace CNHVoyager2
 
     [Guid("AF414653-E998-4C12-8F30-D83C997F0E19")]
     [ComImport()]
-    [TypeIdentifierAttribute]
     public interface ICNHV2Farm
     {
         /// <summary>
@@ -599,7 +584,6 @@ namespace CNHVoyager2
 
     [Guid("87EACF16-45E4-479C-8270-8A7F3E7FB97B")]
     [ComImport()]
-    [TypeIdentifierAttribute]
     public interface ICNHV2Field
     {
         string SUID
@@ -656,7 +640,6 @@ namespace CNHVoyager2
 
     [Guid("8DD6DC53-9326-464B-8CDD-FBC70C1BC138")]
     [ComImport()]
-    [TypeIdentifierAttribute]
     public interface ICNHV2FieldNotes
     {
         /// <summary>
@@ -779,7 +762,6 @@ namespace CNHVoyager2
 
     [Guid("2C8D6618-F0C0-4034-B3E0-53BF2B051AED")]
     [ComImport()]
-    [TypeIdentifierAttribute]
     public interface ICNHV2Guidance
     {
         string Name
@@ -863,7 +845,6 @@ namespace CNHVoyager2
     [Guid("C0699792-3252-4929-B47D-5108C9B9DC81")]
     [ComImport()]
     [DefaultMemberAttribute("Item")]
-    [TypeIdentifierAttribute]
     public interface ICNHV2GuidanceColl : IEnumerable
     {
         int Count
@@ -875,7 +856,6 @@ namespace CNHVoyager2
 
     [Guid("857DFCD5-C671-4E9F-8F51-CDF428ED9BBD")]
     [ComImport()]
-    [TypeIdentifierAttribute]
     public interface ICNHV2Obstacle
     {
         CNHV2SpatialPolygon SpatialPolygon
@@ -912,7 +892,6 @@ namespace CNHVoyager2
     [Guid("784C535B-4E5F-46C5-A4A8-E0F0A9F29315")]
     [ComImport()]
     [DefaultMemberAttribute("Item")]
-    [TypeIdentifierAttribute]
     public interface ICNHV2ObstacleColl : IEnumerable
     {
         int Count

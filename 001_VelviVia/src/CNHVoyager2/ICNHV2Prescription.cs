@@ -10,7 +10,6 @@ namespace CNHVoyager2;
 /// DispId, so an ID must not change even where the numbering skips.
 /// </summary>
 [ComImport]
-[TypeIdentifier]
 [Guid("CC7E582C-92E5-4955-803A-1C3EDE746BF3")]
 public interface ICNHV2Prescription
 {

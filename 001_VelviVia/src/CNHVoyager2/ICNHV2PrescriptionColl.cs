@@ -10,7 +10,6 @@ namespace CNHVoyager2;
 /// </summary>
 [ComImport]
 [Guid("981A766A-1724-4514-9632-FC50B4D2433B")]
-[TypeIdentifier]
 [DefaultMember("Item")]
 public interface ICNHV2PrescriptionColl : IEnumerable
 {

@@ -7,7 +7,6 @@ namespace CNHVoyager2;
 /// One component of a product: an identifier plus an amount. The units are not stated here.
 /// </summary>
 [ComImport]
-[TypeIdentifier]
 [Guid("810ED59D-2285-4134-9786-61351F5E1724")]
 public interface ICNHV2ProductComp
 {

@@ -8,7 +8,6 @@ namespace CNHVoyager2;
 /// synchronize call.
 /// </summary>
 [ComImport]
-[TypeIdentifier]
 [Guid("98879257-3519-47CB-A435-262A7DF95F82")]
 public interface ICNHV2Repository
 {

@@ -9,7 +9,6 @@ namespace CNHVoyager2;
 /// subsections below it.
 /// </summary>
 [ComImport]
-[TypeIdentifier]
 [Guid("C9F31CEE-0E0A-400A-8954-A7D253752FDE")]
 public interface ICNHV2SampleSection
 {

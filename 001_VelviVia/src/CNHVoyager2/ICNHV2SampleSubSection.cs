@@ -9,7 +9,6 @@ namespace CNHVoyager2;
 /// subsections.
 /// </summary>
 [ComImport]
-[TypeIdentifier]
 [Guid("45A60D5D-8D51-46F9-849E-E8E4B1A04266")]
 public interface ICNHV2SampleSubSection
 {

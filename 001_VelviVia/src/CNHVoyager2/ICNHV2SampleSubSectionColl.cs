@@ -9,7 +9,6 @@ namespace CNHVoyager2;
 /// This collection exposes only Count. It is enumerated through the inherited IEnumerable.
 /// </summary>
 [ComImport]
-[TypeIdentifier]
 [Guid("95E70FBD-E419-4DDA-86AC-D9650FF1E0DD")]
 [DefaultMember("Item")]
 public interface ICNHV2SampleSubSectionColl : IEnumerable

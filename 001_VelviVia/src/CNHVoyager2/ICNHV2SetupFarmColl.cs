@@ -10,7 +10,6 @@ namespace CNHVoyager2;
 /// out parameter.
 /// </summary>
 [ComImport]
-[TypeIdentifier]
 [Guid("00DBDAC9-0CFB-4043-959F-74DB71E69441")]
 [DefaultMember("Item")]
 public interface ICNHV2SetupFarmColl : IEnumerable

@@ -10,7 +10,6 @@ namespace CNHVoyager2;
 /// existing field or create a new entry.
 /// </summary>
 [ComImport]
-[TypeIdentifier]
 [Guid("BE0FDDE2-6B40-4A2D-805E-071F8C61BCA1")]
 [DefaultMember("Item")]
 public interface ICNHV2SetupFieldColl : IEnumerable

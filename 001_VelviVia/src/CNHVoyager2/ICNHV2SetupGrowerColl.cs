@@ -10,7 +10,6 @@ namespace CNHVoyager2;
 /// create is 4 and add is 5.
 /// </summary>
 [ComImport]
-[TypeIdentifier]
 [Guid("479C7CB8-9B11-4B41-BF05-A14F2198991F")]
 [DefaultMember("Item")]
 public interface ICNHV2SetupGrowerColl : IEnumerable

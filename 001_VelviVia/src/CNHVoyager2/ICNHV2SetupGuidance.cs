@@ -9,7 +9,6 @@ namespace CNHVoyager2;
 /// can be set through COM.
 /// </summary>
 [ComImport]
-[TypeIdentifier]
 [Guid("5CA585AE-4B20-4FBD-83A6-00D7444C9036")]
 public interface ICNHV2SetupGuidance
 {

@@ -12,7 +12,6 @@ namespace CNHVoyager2;
 [ComImport]
 [Guid("98D05650-3A6C-4CC2-856C-AE0575A70BD6")]
 [DefaultMember("Item")]
-[TypeIdentifier]
 public interface ICNHV2SetupGuidanceColl : IEnumerable
 {
     [DispId(5)]

@@ -9,7 +9,6 @@ namespace CNHVoyager2;
 /// Obstacles in setup data. The polygon type is fixed when the obstacle is created.
 /// </summary>
 [ComImport]
-[TypeIdentifier]
 [Guid("43661AAB-D1F4-4AF2-8517-9AA8D7F716B5")]
 [DefaultMember("Item")]
 public interface ICNHV2SetupObstacleColl : IEnumerable

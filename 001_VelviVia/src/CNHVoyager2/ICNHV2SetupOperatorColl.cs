@@ -11,7 +11,6 @@ namespace CNHVoyager2;
 [ComImport]
 [Guid("67C08D7D-0538-4CEC-A79C-466CB7DED41A")]
 [DefaultMember("Item")]
-[TypeIdentifier]
 public interface ICNHV2SetupOperatorColl : IEnumerable
 {
     [DispId(4)]

@@ -9,7 +9,6 @@ namespace CNHVoyager2;
 /// Products in setup data, using the same create/add order as the operator collection.
 /// </summary>
 [ComImport]
-[TypeIdentifier]
 [Guid("94D87CA4-A57C-41E8-9644-324ABF96ED18")]
 [DefaultMember("Item")]
 public interface ICNHV2SetupProductColl : IEnumerable

@@ -8,7 +8,6 @@ namespace CNHVoyager2;
 /// by cell dimensions.
 /// </summary>
 [ComImport]
-[TypeIdentifier]
 [Guid("2DFFD21F-8874-41B3-AA4A-C630A51EC592")]
 public interface ICNHV2SpatialGrid
 {

@@ -7,7 +7,6 @@ namespace CNHVoyager2;
 /// A single geographic position in latitude and longitude, both of which can be set.
 /// </summary>
 [ComImport]
-[TypeIdentifier]
 [Guid("9DCD7080-9CEF-42BC-8141-4664FD14CE4B")]
 public interface ICNHV2SpatialPoint
 {

@@ -9,7 +9,6 @@ namespace CNHVoyager2;
 /// </summary>
 [ComImport]
 [Guid("E70F507F-3418-4256-9313-FEB660C949DC")]
-[TypeIdentifier]
 public interface ICNHV2SpatialPointColl : IEnumerable
 {
     [DispId(-4)]

@@ -7,7 +7,6 @@ namespace CNHVoyager2;
 /// A polygon whose type sets its role, with its outline held as a point collection.
 /// </summary>
 [ComImport]
-[TypeIdentifier]
 [Guid("A6EA1D72-A4BE-4420-AFF1-6DD9C4D410A5")]
 public interface ICNHV2SpatialPolygon
 {

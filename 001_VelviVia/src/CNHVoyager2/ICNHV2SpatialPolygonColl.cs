@@ -9,7 +9,6 @@ namespace CNHVoyager2;
 /// Set of polygons. The DispId -4 enumerator makes it usable with foreach.
 /// </summary>
 [ComImport]
-[TypeIdentifier]
 [Guid("5B96BF0B-EF7B-4BB8-9386-282667B686E8")]
 [DefaultMember("Item")]
 public interface ICNHV2SpatialPolygonColl : IEnumerable

@@ -9,7 +9,6 @@ namespace CNHVoyager2;
 /// sample counts, times, area and datasets.
 /// </summary>
 [ComImport]
-[TypeIdentifier]
 [Guid("7F68BE1B-4E94-480F-8DA9-88913F45C0CC")]
 public interface ICNHV2Task
 {

@@ -5,11 +5,10 @@ using ComTypes = System.Runtime.InteropServices.ComTypes;
 namespace CNHVoyager2
 {
     /// <summary>
-    /// These enums are COM type equivalents of the card library's types. The GUID, TypeIdentifier
-    /// and numeric values must match that library exactly, or interop values are misread.
+    /// These enums are the card library's types. The GUID and numeric values must match that
+    /// library exactly, or interop values are misread.
     /// </summary>
     [Guid("6E97A797-BF9A-4B22-9E28-FA7EEE9F3B28")]
-    [TypeIdentifier("90493ed9-6d41-422b-aeff-7459d769e251", "CNHVoyager2.CNHV2AttributeType")]
     public enum CNHV2AttributeType
     {
         CNHV2AttributeTypeSampleCropFlow = 1,
@@ -82,7 +81,6 @@ namespace CNHVoyager2
     }
 
     [Guid("153A933B-62E9-41BE-AC05-6E18A4EAD971")]
-    [TypeIdentifier("90493ed9-6d41-422b-aeff-7459d769e251", "CNHVoyager2.CNHV2BoundaryObstacleType")]
     public enum CNHV2BoundaryObstacleType
     {
         /// <summary>
@@ -103,7 +101,6 @@ namespace CNHVoyager2
     }
 
     [Guid("61BCFA5B-1E41-467E-B0E1-043EE5302035")]
-    [TypeIdentifier("90493ed9-6d41-422b-aeff-7459d769e251", "CNHVoyager2.CNHV2CropResidue")]
     public enum CNHV2CropResidue
     {
         /// <summary>
@@ -118,7 +115,6 @@ namespace CNHVoyager2
     }
 
     [Guid("06E87B04-EB3B-47E5-A03A-677D356799FE")]
-    [TypeIdentifier("90493ed9-6d41-422b-aeff-7459d769e251", "CNHVoyager2.CNHV2DAdditionalInterface")]
     public enum CNHV2DAdditionalInterface
     {
         CNHV2AdditionalInterfaceObstacle = 0,
@@ -131,7 +127,6 @@ namespace CNHVoyager2
     }
 
     [Guid("ABC49B9B-25D8-41F0-B370-AA7F72B613E7")]
-    [TypeIdentifier("90493ed9-6d41-422b-aeff-7459d769e251", "CNHVoyager2.CNHV2DatasetType")]
     public enum CNHV2DatasetType
     {
         /// <summary>
@@ -153,7 +148,6 @@ namespace CNHVoyager2
     }
 
     [Guid("0DF1EB0E-B33B-4ECC-B0D8-C864E32D155A")]
-    [TypeIdentifier("90493ed9-6d41-422b-aeff-7459d769e251", "CNHVoyager2.CNHV2GPSFixStatus")]
     public enum CNHV2GPSFixStatus
     {
         /// <summary>
@@ -169,7 +163,6 @@ namespace CNHVoyager2
     }
 
     [Guid("1871F7AB-B886-403A-96D2-F539EBA8467A")]
-    [TypeIdentifier("90493ed9-6d41-422b-aeff-7459d769e251", "CNHVoyager2.CNHV2MoistureCondition")]
     public enum CNHV2MoistureCondition
     {
         /// <summary>
@@ -185,16 +178,16 @@ namespace CNHVoyager2
     }
 
     [Guid("4A8BCF8D-6E38-4EF9-8FAC-C4770E67C625")]
-    [TypeIdentifier("90493ed9-6d41-422b-aeff-7459d769e251", "CNHVoyager2.CNHV2ObstacleType")]
     public enum CNHV2ObstacleType
     {
         CNHV2ObstacleTypeWarning = 0,
         CNHV2ObstacleTypeObstacle = 1,
+        CNHV2ObstacleTypePossible = 2,
+        CNHV2ObstacleTypeNotPossible = 3,
         CNHV2ObstacleTypeUndefined = 65535,
     }
 
     [Guid("BB2AB3BA-86D0-48FC-B3AC-6639E63573E4")]
-    [TypeIdentifier("90493ed9-6d41-422b-aeff-7459d769e251", "CNHVoyager2.CNHV2OperationType")]
     public enum CNHV2OperationType
     {
         /// <summary>
@@ -233,7 +226,6 @@ namespace CNHVoyager2
     }
 
     [Guid("C78FAFAF-9DB8-47CB-A05C-86B33644D24B")]
-    [TypeIdentifier("90493ed9-6d41-422b-aeff-7459d769e251", "CNHVoyager2.CNHV2PolygonType")]
     public enum CNHV2PolygonType
     {
         /// <summary>
@@ -242,6 +234,7 @@ namespace CNHVoyager2
         CNHV2PolygonTypePolygonOuter = 0,
         CNHV2PolygonTypePolygonInner = 1,
         CNHV2PolygonTypePolyline = 2,
+        CNHV2PolygonTypeObstaclePolyline = 3,
         CNHV2PolygonTypeUndefined = 65535,
     }
 }

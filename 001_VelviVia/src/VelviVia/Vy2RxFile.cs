@@ -206,7 +206,7 @@ namespace VelviVia
                             // query result itself is never null.
                             var aas = from a in cnhRx.AttributeCollection
                                       where a.Type == CNHV2AttributeType.CNHV2AttributeTypeTargetRate &&
-                                      !Double.IsInfinity(a.Value) && !Double.IsNaN(a.Value)
+                                      !Double.IsInfinity((double)a.Value) && !Double.IsNaN((double)a.Value)
                                       select a;
 
                             if (foRxValue != null && aas != null)
@@ -314,7 +314,7 @@ namespace VelviVia
                             
                             var aas = from a in cnhRx.AttributeCollection
                                       where a.Type == CNHV2AttributeType.CNHV2AttributeTypeTargetRate &&
-                                      !Double.IsInfinity(a.Value) && !Double.IsNaN(a.Value)
+                                      !Double.IsInfinity((double)a.Value) && !Double.IsNaN((double)a.Value)
                                       select a;
 
                             if (foRxValue != null && aas != null)
