@@ -159,7 +159,14 @@ namespace FODM
 
     public class foProductUse : IfoProductUse
     {
-        public IfoProduct Product { get; set; }
+        /// <summary>Quantities are in the numerator of the product's application unit unless loaded otherwise.</summary>
+        public foProductUse(IfoProduct product)
+        {
+            Product = product;
+            QuantityTotals.Reported.Unit = product.AppUOM?.Numerator ?? MPS_UOM_Units.U_NONE;
+        }
+
+        public IfoProduct Product { get; }
         /// <summary>Set on the link LinkProductToContainer makes.</summary>
         public IfoContainerUse ContainerUse { get; set; }
         public double Share { get; set; } = 1;
@@ -253,12 +260,12 @@ namespace FODM
         public IfoProductUse AddProductUse(IfoProduct product)
         {
             return Region.ProductUses[product.Key]
-                ?? ((foCollection<IfoProductUse>)Region.ProductUses).Add(new foProductUse { Product = product });
+                ?? ((foCollection<IfoProductUse>)Region.ProductUses).Add(new foProductUse(product));
         }
 
         public IfoProductUse LinkProductToContainer(IfoProductUse productUse, IfoContainerUse containerUse, double share)
         {
-            var link = new foProductUse { Product = ((foProductUse)productUse).Product, ContainerUse = containerUse, Share = share };
+            var link = new foProductUse(((foProductUse)productUse).Product) { ContainerUse = containerUse, Share = share };
             Region.ContainerLinks.Add(link);
             return link;
         }
