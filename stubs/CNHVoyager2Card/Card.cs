@@ -195,12 +195,15 @@ public class Item : CNHV2Grower, CNHV2Farm, CNHV2Field, CNHV2Boundary, ICNHV2Bou
 {
     internal readonly XElement X;
     private XElement[] _cells;
-    private Item _grid;
 
-    public Item(XElement x)
+    // One object per element, as the card library hands back the same object each time.
+    private Item(XElement x)
     {
         X = x;
+        x.AddAnnotation(this);
     }
+
+    internal static Item Of(XElement x) => x == null ? null : x.Annotation<Item>() ?? new Item(x);
 
     private string S([CallerMemberName] string name = null) => (string)X.Attribute(name) ?? "";
     private double D([CallerMemberName] string name = null) => (double?)X.Attribute(name) ?? 0;
@@ -226,7 +229,7 @@ public class Item : CNHV2Grower, CNHV2Farm, CNHV2Field, CNHV2Boundary, ICNHV2Bou
     public ICNHV2SetupPrescriptionColl SetupPrescriptionCollection => C("Prescription");
     public CNHV2GuidanceColl GuidanceCollection => C("Guidance");
     public CNHV2SetupGuidanceColl SetupGuidanceCollection => C("Guidance");
-    public CNHV2Boundary Boundary => new Item(X.Element("Boundary") ?? new XElement("Boundary"));
+    public CNHV2Boundary Boundary => Of(X.Element("Boundary") ?? new XElement("Boundary"));
 
     public ICNHV2SetupBoundary SetupBoundary
     {
@@ -234,7 +237,7 @@ public class Item : CNHV2Grower, CNHV2Farm, CNHV2Field, CNHV2Boundary, ICNHV2Bou
         {
             if (X.Element("Boundary") == null)
                 X.Add(new XElement("Boundary", new XAttribute("DateCreated", DateTime.Now)));
-            return new Item(X.Element("Boundary"));
+            return Of(X.Element("Boundary"));
         }
     }
 
@@ -246,16 +249,16 @@ public class Item : CNHV2Grower, CNHV2Farm, CNHV2Field, CNHV2Boundary, ICNHV2Bou
             case CNHV2DAdditionalInterface.CNHV2AdditionalInterfaceSetupObstacle:
                 return C("Obstacle");
             case CNHV2DAdditionalInterface.CNHV2AdditionalInterfaceFieldNotes:
-                return X.Element("FieldNotes") == null ? null : new Item(X.Element("FieldNotes"));
+                return Of(X.Element("FieldNotes"));
         }
         return null;
     }
 
     public ICNHV2VarietyZones CreateVarietyZones(double Latitude, double Longitude, double CellWidth, double CellHeight, int NumRows, int NumColumns)
     {
-        var zones = new Item(new XElement("VarietyZones"));
+        var zones = Of(new XElement("VarietyZones"));
         X.Add(zones.X);
-        zones._grid = zones.AddGrid(Latitude, Longitude, CellWidth, CellHeight, NumRows, NumColumns);
+        zones.AddGrid(Latitude, Longitude, CellWidth, CellHeight, NumRows, NumColumns);
         return zones;
     }
 
@@ -293,7 +296,7 @@ public class Item : CNHV2Grower, CNHV2Farm, CNHV2Field, CNHV2Boundary, ICNHV2Bou
     public double DefaultApplicationRate { get => D(); set => Set(value); }
     public string ProductSUID { get => S(); set => Set(value); }
     public CNHV2PrescriptionType PrescriptionType => En<CNHV2PrescriptionType>();
-    public CNHV2SpatialGrid SpatialGrid => X.Element("Grid") == null ? null : new Item(X.Element("Grid"));
+    public CNHV2SpatialGrid SpatialGrid => Of(X.Element("Grid"));
     public CNHV2SpatialGrid NewGrid(double Latitude, double Longitude, double CellWidth, double CellHeight, int NumRows, int NumColumns) => AddGrid(Latitude, Longitude, CellWidth, CellHeight, NumRows, NumColumns);
 
     public CNHV2SpatialPolygon NewPolygon(double Value)
@@ -310,7 +313,7 @@ public class Item : CNHV2Grower, CNHV2Farm, CNHV2Field, CNHV2Boundary, ICNHV2Bou
         Cell(Index).SetAttributeValue("Value", Value);
     }
 
-    public CNHV2SpatialGrid Grid => _grid ??= new Item(X.Element("Grid"));
+    public CNHV2SpatialGrid Grid => Of(X.Element("Grid"));
     public void AssignProduct(int Index, CNHV2SetupProduct product) => Cell(Index).SetAttributeValue("ProductSUID", product.SUID);
     public double CellWidth { get => D(); set => Set(value); }
     public double CellHeight { get => D(); set => Set(value); }
@@ -321,7 +324,7 @@ public class Item : CNHV2Grower, CNHV2Farm, CNHV2Field, CNHV2Boundary, ICNHV2Bou
 
     private Item AddGrid(double latitude, double longitude, double cellWidth, double cellHeight, int rows, int columns)
     {
-        var grid = new Item(new XElement("Grid"));
+        var grid = Of(new XElement("Grid"));
         X.Add(grid.X);
         grid.Latitude = latitude;
         grid.Longitude = longitude;
@@ -466,7 +469,7 @@ public class Coll : CNHV2GrowerColl, CNHV2FarmColl, CNHV2FieldColl, CNHV2Guidanc
         _name = name;
     }
 
-    private IEnumerable<Item> Items => _owner.Elements(_name).Select(e => new Item(e));
+    private IEnumerable<Item> Items => _owner.Elements(_name).Select(Item.Of);
 
     public IEnumerator GetEnumerator() => Items.GetEnumerator();
 
@@ -488,7 +491,7 @@ public class Coll : CNHV2GrowerColl, CNHV2FarmColl, CNHV2FieldColl, CNHV2Guidanc
         if (withSUID)
             element.SetAttributeValue("SUID", Xml.NewSUID());
         _owner.Add(element);
-        return new Item(element);
+        return Item.Of(element);
     }
 
     // An object added from an existing card keeps its SUID and name.
