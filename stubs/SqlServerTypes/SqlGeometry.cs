@@ -49,7 +49,7 @@ namespace Microsoft.SqlServer.Types
 
         public SqlInt32 STNumInteriorRing()
         {
-            return ((Polygon)_geometry).NumInteriorRings;
+            return _geometry is Polygon polygon ? polygon.NumInteriorRings : SqlInt32.Null;
         }
 
         public SqlGeometry STInteriorRingN(int n)
