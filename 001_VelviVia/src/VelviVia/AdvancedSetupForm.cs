@@ -149,7 +149,8 @@ namespace VelviVia
                     }
                 }
 
-                if (dAreaFilter != _dAreaFilter_Initial)
+                // The stored area is in square metres; the text box is in the chosen unit.
+                if (dAreaFilter / _uoms.First(u => u.Type == unitType).Conversion != _dAreaFilter_Initial)
                 {
                     MessageBox.Show("The CN1 needs to be reloaded before the filter change takes effect.", this.Text,
                         MessageBoxButtons.OK, MessageBoxIcon.Information);
