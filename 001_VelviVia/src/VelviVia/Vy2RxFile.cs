@@ -169,8 +169,7 @@ namespace VelviVia
                 {
                     double x = 0.0; double y = 0.0;
                     // The origin corner and the corner one cell further on are both projected, so
-                    // that the x delta gives the cell size in projected units. That single value
-                    // is passed for both cell width and cell height below.
+                    // that the x and y deltas give the cell width and height in projected units.
                     Helper.Factory.ProjectLLtoXY(cnhRx.SpatialGrid.Longitude, cnhRx.SpatialGrid.Latitude,
                         cnhRx.SpatialGrid.Longitude + cnhRx.SpatialGrid.CellWidth,
                         cnhRx.SpatialGrid.Latitude + cnhRx.SpatialGrid.CellHeight, ref x, ref y);
@@ -179,7 +178,7 @@ namespace VelviVia
                     foRx = foLoader.Summary.Rxs.CreateRxSurface(this.Key, this.Name,
                         Lookup.GetKey(LookupType.Field, _fieldSUID), "",
                         cnhRx.SpatialGrid.NumColumns, cnhRx.SpatialGrid.NumRows,
-                        x, x, cnhRx.SpatialGrid.Longitude, cnhRx.SpatialGrid.Latitude);
+                        x, y, cnhRx.SpatialGrid.Longitude, cnhRx.SpatialGrid.Latitude);
                     
                     if (foRx != null)
                     {
