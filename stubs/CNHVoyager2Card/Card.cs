@@ -65,6 +65,7 @@
 // Attribute and property values are numbers, except types named ...SUID, ...Name, ...Text and
 // ...SerialNumber (text) and the ProductForm and ProductUsage properties (enum names). A task has
 // spatial data when it has samples; samples with the same ID in several datasets are one position.
+// A sample's SampleSubSectionCollection holds the sub-sections of all its sections.
 // Synchronizing merges a card into the repository by SUID: an element with a SUID updates the one
 // with the same SUID or is added; elements without one (boundary, obstacles, datasets) replace
 // those of the same name.
@@ -380,7 +381,8 @@ public class Item : CNHV2Grower, CNHV2Farm, CNHV2Field, CNHV2Boundary, ICNHV2Bou
     public CNHV2WorkStatusType WorkStatus => En<CNHV2WorkStatusType>();
     public DateTime Timestamp => T();
     public CNHV2SampleSectionColl SampleSectionCollection => C("Section");
-    public CNHV2SampleSubSectionColl SampleSubSectionCollection => C("SubSection");
+    // A sample's sub-sections are those of all its sections.
+    public CNHV2SampleSubSectionColl SampleSubSectionCollection => new Coll(X, "SubSection", true);
     public double LeftEdgeLatitude => D();
     public double LeftEdgeLongitude => D();
     public double RightEdgeLatitude => D();
@@ -462,18 +464,22 @@ public class Coll : CNHV2GrowerColl, CNHV2FarmColl, CNHV2FieldColl, CNHV2Guidanc
 {
     private readonly XElement _owner;
     private readonly string _name;
+    private readonly bool _deep;
 
-    public Coll(XElement owner, string name)
+    public Coll(XElement owner, string name, bool deep = false)
     {
+        _deep = deep;
         _owner = owner;
         _name = name;
     }
 
-    private IEnumerable<Item> Items => _owner.Elements(_name).Select(Item.Of);
+    private IEnumerable<XElement> Elements => _deep ? _owner.Descendants(_name) : _owner.Elements(_name);
+
+    private IEnumerable<Item> Items => Elements.Select(Item.Of);
 
     public IEnumerator GetEnumerator() => Items.GetEnumerator();
 
-    public int Count => _owner.Elements(_name).Count();
+    public int Count => Elements.Count();
 
     // Indexes start at 1, as in the card library's collections.
     CNHV2DatasetSample ICNHV2DatasetSampleColl.this[int Index] => Items.ElementAt(Index - 1);

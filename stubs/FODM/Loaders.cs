@@ -159,11 +159,12 @@ namespace FODM
 
     public class foProductUse : IfoProductUse
     {
-        /// <summary>Quantities are in the numerator of the product's application unit unless loaded otherwise.</summary>
+        /// <summary>Quantities are in the numerator of the product's application unit unless loaded otherwise;
+        /// products applied in thousands (seed) count single units.</summary>
         public foProductUse(IfoProduct product)
         {
             Product = product;
-            QuantityTotals.Reported.Unit = product.AppUOM?.Numerator ?? MPS_UOM_Units.U_NONE;
+            QuantityTotals.Reported.Unit = product.AppUOM?.Numerator is MPS_UOM_Units n && n != MPS_UOM_Units.U_THOUSAND ? n : MPS_UOM_Units.U_NONE;
         }
 
         public IfoProduct Product { get; }

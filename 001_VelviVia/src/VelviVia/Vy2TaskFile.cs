@@ -691,7 +691,7 @@ namespace VelviVia
 
 			} else {
 				// Only add FCD site start & end times
-				samplingInterval.LoadValue(0.0, MPS_UOM_Units.U_FEET);
+				samplingInterval.LoadValue(0.0, MPS_UOM_Units.U_SECONDS);
 				distance.LoadValue(0.0, MPS_UOM_Units.U_FEET);
 				width.LoadValue(0.0, MPS_UOM_Units.U_FEET);
 				elevation.LoadValue(0.0, MPS_UOM_Units.U_FEET);
@@ -1549,11 +1549,11 @@ namespace VelviVia
 			// sensor is then set to NULL instead of computed.
 			if (exConsumedSensor.Value.Value != exConsumedSensor.Sensor.NULLValue()) {
 				// Undoes the hourly scaling to get the fuel for this interval, then divides by the
-				// area covered (width × distance). Zero area gives 0.
+				// area covered (width × distance, square feet; 43560 to the acre). Zero area gives 0.
 				var exConsumed = exConsumedSensor.Value.Value / 3600.0 * ts;
 				var width = info.Sample.Width * info.Sample.Distance;
 				
-				exEfficiencySensor.LoadValue(width > 0 ? exConsumed / width : 0.0);
+				exEfficiencySensor.LoadValue(width > 0 ? exConsumed / width * 43560.0 : 0.0);
 			} else {
 				exEfficiencySensor.LoadValue(exEfficiencySensor.Sensor.NULLValue());
 			}
@@ -1614,11 +1614,11 @@ namespace VelviVia
 
 			var productivitySensor = sensors["ExtendedVehiclePerformance/Productivity"];
 			// Despite its name, this holds hours. For example, a 1 s interval gives 1/3600 h, so
-			// productivity is area per hour.
+			// productivity is area per hour (acres, from square feet).
 			var elapsedTimeSec = info.Sample.SamplingInterval / 3600.0;
 			var workedDistance = info.Sample.Width * info.Sample.Distance;
 
-			productivitySensor.LoadValue(elapsedTimeSec > 0 ? workedDistance / elapsedTimeSec : 0.0);
+			productivitySensor.LoadValue(elapsedTimeSec > 0 ? workedDistance / 43560.0 / elapsedTimeSec : 0.0);
 		}
 		//-------------------------------------------------------------------------------
 		private void SetupVehiclePerformance(IfoSummaryLoader3 loader, IfoMachine machine) {
@@ -2150,8 +2150,8 @@ namespace VelviVia
 		public static bool IsInteresting(CNHV2Task task)
 		{
 			// A task qualifies by area at or above the AreaFilter setting, or by having any
-			// idle-event log regardless of area.
-			return (task.AreaSummary >= Settings.Default.AreaFilter) || task.GetIdleEventLogDatasets().Any();
+			// idle-event log regardless of area. AreaSummary is in acres, AreaFilter in m².
+			return (task.AreaSummary * 4046.8564224 >= Settings.Default.AreaFilter) || task.GetIdleEventLogDatasets().Any();
 		}
 
 		//-------------------------------------------------------------------------------
