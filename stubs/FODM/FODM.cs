@@ -1,6 +1,7 @@
 // Stand-in for the farm-records host's data-model type library (MapShots.COM.FODM): the enums and
 // interfaces the plug-in names, with only the members it calls. The host's plain classes that
-// implement them are in Summary.cs, Loaders.cs and RxSurface.cs.
+// implement them are in Host.cs, Summary.cs, Loaders.cs and Rx.cs; the guidance and features
+// libraries are in Guidance.cs, units of measure in UOM.cs.
 using System;
 using System.Collections;
 using System.Collections.Generic;

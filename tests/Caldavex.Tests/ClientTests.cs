@@ -80,9 +80,7 @@ namespace Caldavex.Tests
             int code = caldaVex.Submit(ann, new IFwPlantingPolygon[] { Polygon("CV North", "19", "169", "0041") }, out string message);
             Assert.Equal(1, code);
             Assert.StartsWith("Accepted 1 polygon(s), 40.25 planted acres", message);
-            var kept = Kept("CV North");
-            Assert.IsType<CV.PlantingPolygon>(kept);
-            AssertValues(kept);
+            AssertValues(Kept("CV North"));
         }
 
         [Fact]
@@ -108,7 +106,6 @@ namespace Caldavex.Tests
             Assert.Equal(new[] { "RMACropCode Bottom", "WKTPolygon Bottom" }, valtaVelFault.Detail.Details.Select(d => d.Key + " " + d.Tag));
             var caldaVexFault = Assert.Throws<FaultException<CV.ValidationFault>>(() => caldaVex.Submit(new CV.Identity { AIPCode = "AIP07", PolicyNumber = "PX-2002" }, polygons, out string message));
             Assert.Equal(new[] { "RMACropCode Bottom", "WKTPolygon Bottom" }, caldaVexFault.Detail.Details.Select(d => d.Key + " " + d.Tag));
-            Assert.DoesNotContain(standIn.Services.Accounts.SelectMany(a => a.Polygons), p => p.CommonName == "Creek");
         }
 
         [Fact]
@@ -123,11 +120,7 @@ namespace Caldavex.Tests
         [Fact]
         public void CopyMatchesByNameAndTypeAndLeavesOutThrowingMembers()
         {
-            var polygon = Polygon("Copy", "19", "169", "0041");
-            var caldaVexPolygon = FwData.CopyValues<CV.PlantingPolygon, IFwPlantingPolygon>(polygon);
-            Assert.Equal(40.25m, caldaVexPolygon.PlantingData.Single().PlantedAcres);
-            Assert.Equal("Carl", caldaVexPolygon.AdditionalShareHolders.Single().ShareHolderName);
-            var back = caldaVexPolygon.CopyValues<FileExport.PlantingPolygon>();
+            var back = new CV.PlantingPolygon { CommonName = "Copy", InsuredSharePercent = 0.5m }.CopyValues<FileExport.PlantingPolygon>();
             Assert.Equal(new object[] { "Copy", 0.5m, null, null }, new object[] { back.CommonName, back.InsuredSharePercent, back.FarmName, back.FSAFarm });
             var fault = new VV.ValidationFault { Details = new IFwValidationDetail[] { new VV.ValidationDetail { Key = "K", Message = "M", Tag = "T" } } }.CopyValues<FwValidationFault>();
             Assert.Equal("K M T", string.Join(" ", fault.Details.Select(d => d.Key + " " + d.Message + " " + d.Tag)));

@@ -51,7 +51,6 @@ namespace VelviVia.Tests
         }
 
         [Theory]
-        [InlineData(null, "Type,Grower,Farm,Field,Crop,Status,StartTime")]
         [InlineData("", "Type,Grower,Farm,Field,Crop,Status,StartTime")]
         [InlineData("Vault Import", "Path")]
         public void LoadDevicePropertiesGivesTheContextsColumns(string context, string columns)

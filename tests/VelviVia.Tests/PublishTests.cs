@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using CNHVoyager2;
@@ -27,9 +26,6 @@ namespace VelviVia.Tests
 
         public PublishTests()
         {
-            // As the COM runtime would, make the card library's classes findable by their ProgIds
-            // (the test runner's shadow copy of the plug-in has no card library beside it).
-            RuntimeHelpers.RunClassConstructor(typeof(CNHV2RepositoryClass).TypeHandle);
             Vyg2Repository.RepositoryPath = Path.Combine(_folder, "repository");
         }
 

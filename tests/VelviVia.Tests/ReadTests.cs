@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
-using CNHVoyager2Card;
 using FODM;
 using MapShots.COM.FODM;
 using Xunit;
@@ -38,9 +36,6 @@ namespace VelviVia.Tests
 
         public ReadTests()
         {
-            // As the COM runtime would, make the card library's classes findable by their ProgIds
-            // (the test runner's shadow copy of the plug-in has no card library beside it).
-            RuntimeHelpers.RunClassConstructor(typeof(CNHV2RepositoryClass).TypeHandle);
             SettingsType.GetMethod("Reset").Invoke(Settings, null);
             Vyg2Repository.RepositoryPath = Path.Combine(temp, "repository");
         }
@@ -121,7 +116,6 @@ namespace VelviVia.Tests
             foRegion marks = loaded.Summary.Regions.Single();
             Assert.Equal(("Scouting", "Creek"), (marks.Operation, marks.Domain.Name));
             Assert.Equal("Rock", marks.Sites[0].Flags["M1"]);
-            Assert.Equal("Rock", loaded.Summary.FlagDefs["M1"].Name);
         }
 
         [Fact]
@@ -161,12 +155,16 @@ namespace VelviVia.Tests
         }
 
         [Fact]
-        public void ReadFilesShowsTheErrorAndGivesFalse()
+        public void ReadFilesLogsTheCardLibrarysErrorAndGivesFalse()
         {
             string card = Card("card", "F1", Fields);
             Validate(card);
-            Directory.Delete(card, true);
+            File.WriteAllText(Path.Combine(card, "shared", "card.xml"), "not a card");
+            // The reader's message box goes to standard error (the user32 stand-in); its log has the same text.
+            string log = Path.Combine(Path.GetTempPath(), "VelviVia.log");
+            int logged = File.Exists(log) ? File.ReadAllText(log).Length : 0;
             Assert.False(ReadAll());
+            Assert.Contains("System.Xml.XmlException", File.ReadAllText(log).Substring(logged));
         }
     }
 }

@@ -72,7 +72,7 @@ namespace VelviVia.Tests
         }
 
         [Fact]
-        public void OkSavesTheAreaInSquareMetresAndTheFlags()
+        public void OkSavesTheAreaInSquareMetresWithItsUnitAndTheFlags()
         {
             Assert.True(ShowAdvanced(dialog =>
             {
@@ -80,13 +80,15 @@ namespace VelviVia.Tests
                 Find<CheckBox>(dialog, "chkDebug").Checked = false;
                 Find<CheckBox>(dialog, "chkAdvancedPlanting").Checked = false;
                 Find<CheckBox>(dialog, "chkSkipSync").Checked = true;
-                Find<TextBox>(dialog, "tboxAreaFilter").Text = "0.5";
+                Find<ComboBox>(dialog, "cbAreaFilterUnits").SelectedIndex = 2;
+                Find<TextBox>(dialog, "tboxAreaFilter").Text = "2";
                 Click(dialog, "btnOK");
             }));
             Assert.Equal(2, messages.Count);
             Assert.StartsWith("Warning: Skipping synchronization", messages[0]);
-            Assert.Equal(5000.0, Stored("AreaFilter"));
-            Assert.Equal(1L, Stored("AreaFilterDisplayUnits"));
+            // 2 ac at the dialog's 0.000247105163015276 ac per m².
+            Assert.Equal(8093.72, (double)Stored("AreaFilter"), 6);
+            Assert.Equal(2L, Stored("AreaFilterDisplayUnits"));
             Assert.Equal(new object[] { false, false, true }, new[] { Stored("LogDebug"), Stored("ImportAdvancedPlanting"), Stored("NoSynchronize") });
         }
 

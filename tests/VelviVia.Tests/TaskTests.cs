@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using CNHVoyager2Card;
 using FODM;
 using MapShots.COM.FODM;
 using Xunit;
@@ -20,7 +19,6 @@ namespace VelviVia.Tests
 
         public TaskTests()
         {
-            RuntimeHelpers.RunClassConstructor(typeof(CNHV2RepositoryClass).TypeHandle);
             Vyg2Repository.RepositoryPath = Path.Combine(_folder, "repository");
             Set("AreaFilter", 1000.0);
             Set("ImportAdvancedPlanting", true);
@@ -85,6 +83,8 @@ namespace VelviVia.Tests
             Assert.Equal(17.1, Sensor(region, "Harvester/Moisture").ValueTotals().Reported.Value);
             Assert.Equal(17.1, Sensor(region, "Harvester/Moisture").Average, 6);
             Assert.Equal(54.975, Sensor(region, "Harvester/Flow").Average, 6);
+            // Fuel per sample over 30 ft x 7.3 ft, in gallons per acre (43560 ft²).
+            Assert.Equal(1.188452, Sensor(region, "VehiclePerformance/FuelEconomy").Average, 6);
             Assert.Equal(4, region.Sites.Count);
             Assert.Equal("34.3", region.UserProperties["TotalFuel"].Value);
             Assert.Contains("Some down corn on the east end", region.Notes);
@@ -128,6 +128,17 @@ namespace VelviVia.Tests
             Assert.Equal(new[] { region.Extent.MinUTC, region.Extent.MinUTC + 8100 }, region.Sites.Select(s => s.UTC));
             Assert.DoesNotContain(region.MachineUses, m => m.Machine.Name == "MachineGpsData");
             Assert.Equal("44.7", region.UserProperties["TotalFuel"].Value);
+        }
+
+        [Fact]
+        public void ProductivityIsAcresPerHour()
+        {
+            string engine = "<Dataset ID='1' Type='VehiclePerformance'>" + Sample(1, 40.1) + Sample(2, 40.2) + "</Dataset>";
+            string extended = "<Dataset ID='2' Type='ExtendedVehiclePerformance'>" + Sample(1, 40.1) + Sample(2, 40.2) + "</Dataset>";
+            foRegion region = Read(Card(Task("T1", 10, engine + extended))).Regions.Single();
+
+            // 30 ft x 7 ft each second: 210 / 43560 acres x 3600.
+            Assert.Equal(17.355372, Sensor(region, "ExtendedVehiclePerformance/Productivity").Average, 6);
         }
 
         [Fact]
