@@ -102,7 +102,7 @@ namespace Caldavex.Tests
         public void BadPolygonsGiveTheValidationFault()
         {
             var polygons = new IFwPlantingPolygon[] { Polygon("Creek", "31", "109", "0011"), Polygon("Bottom", "31", "109", "0041", "") };
-            var valtaVelFault = Assert.Throws<FaultException<VV.ValidationFault>>(() => valtaVel.Submit(bob, polygons, out string message));
+            var valtaVelFault = Assert.Throws<FaultException<FwValidationFault>>(() => valtaVel.Submit(bob, polygons, out string message));
             Assert.Equal(new[] { "RMACropCode Bottom", "WKTPolygon Bottom" }, valtaVelFault.Detail.Details.Select(d => d.Key + " " + d.Tag));
             var caldaVexFault = Assert.Throws<FaultException<CV.ValidationFault>>(() => caldaVex.Submit(new CV.Identity { AIPCode = "AIP07", PolicyNumber = "PX-2002" }, polygons, out string message));
             Assert.Equal(new[] { "RMACropCode Bottom", "WKTPolygon Bottom" }, caldaVexFault.Detail.Details.Select(d => d.Key + " " + d.Tag));

@@ -181,8 +181,8 @@ namespace Caldavex.Service.ValtaVelService {
             catch (System.ServiceModel.FaultException<Caldavex.Service.ValtaVelService.ValidationFault> ex)
             {
                 System.Diagnostics.Debugger.Log(0, "[Cis.ValtaVel.Submit]", ex.ToString());
-                ValidationFault fault = ex.Detail.CopyValues<ValidationFault>();
-                throw new System.ServiceModel.FaultException<ValidationFault>(fault, ex.Reason, ex.Code, ex.Action);
+                FwValidationFault fault = ex.Detail.CopyValues<FwValidationFault>();
+                throw new System.ServiceModel.FaultException<FwValidationFault>(fault, ex.Reason, ex.Code, ex.Action);
             }
             catch (System.ServiceModel.FaultException<Caldavex.Service.ValtaVelService.SystemFault> ex)
             {
