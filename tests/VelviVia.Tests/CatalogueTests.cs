@@ -41,6 +41,9 @@ namespace VelviVia.Tests
             Assert.Equal("VelviVia.Descriptions", Registry.LocalMachine.OpenSubKey(key).GetValue("ProgID"));
             Call<ComUnregisterFunctionAttribute>();
             Assert.Null(Registry.LocalMachine.OpenSubKey(key));
+            Type[] classes = typeof(Reader).Assembly.GetTypes().Where(t => t.IsDefined(typeof(ProgIdAttribute))).ToArray();
+            Assert.Equal(classes.Length, classes.Select(t => t.GUID).Distinct().Count());
+            Assert.Equal(classes.Length, classes.Select(t => t.GetCustomAttribute<ProgIdAttribute>().Value).Distinct().Count());
         }
 
         // As regasm does: the catalogue's static method carrying the attribute, given its type.

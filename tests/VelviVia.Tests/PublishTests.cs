@@ -170,10 +170,11 @@ namespace VelviVia.Tests
         }
 
         [Theory]
-        [InlineData("Yes", false, 1000)]
-        [InlineData("No", true, 1000)]
-        [InlineData("No", false, 1)]
-        public void ZonesBecomeAGridWhenAskedWithAHoleOrTooManyPolygons(string exportRxAsGrid, bool hole, double maxPolygons)
+        [InlineData("Yes", false, 1000, false)]
+        [InlineData("No", true, 1000, false)]
+        [InlineData("No", true, 1000, true)]
+        [InlineData("No", false, 1, false)]
+        public void ZonesBecomeAGridWhenAskedWithAHoleOrTooManyPolygons(string exportRxAsGrid, bool hole, double maxPolygons, bool multi)
         {
             PropertyInfo max = typeof(Writer).Assembly.GetType("VelviVia.Properties.Settings").GetProperty("MaxNumberOfRxPolygons");
             object settings = max.DeclaringType.GetProperty("Default").GetValue(null);
@@ -182,6 +183,7 @@ namespace VelviVia.Tests
             try
             {
                 string west = hole ? West.TrimEnd(')') + "), " + Hole + ")" : West;
+                west = multi ? "MULTIPOLYGON (" + west.Substring("POLYGON ".Length) + ")" : west;
                 ICNHV2Prescription rx = Prescription($"<Zone R='100' Geometry='{west}'/><Zone R='200' Geometry='{East}'/>", exportRxAsGrid: exportRxAsGrid);
                 Assert.Equal(CNHV2PrescriptionType.CNHV2PrescriptionTypeRaster, rx.PrescriptionType);
                 ICNHV2SpatialGrid grid = rx.SpatialGrid;
@@ -242,7 +244,12 @@ namespace VelviVia.Tests
         {
             string summary = Summary("", "<Operator Key='0x00000801' Name='Sam'/>" + Liquid + "<Tags><Tag Key='0x00000701' Name='Spring'/></Tags>");
             Publish(summary, "first");
-            Publish(summary, "second");
+            string table = Path.Combine(Vyg2Repository.RepositoryPath, "Lookup.tbl");
+            // Another program holding the saved table open while it is saved again does not lose it.
+            using (File.Open(table, FileMode.Open, FileAccess.Read, FileShare.None))
+            {
+                Publish(summary, "second");
+            }
             Func<string, string[]> suids = card =>
             {
                 CNHV2Card c = Card(card);
@@ -252,7 +259,7 @@ namespace VelviVia.Tests
                     c.TagCollection.Cast<ICNHV2Tag>().Single().SUID };
             };
             Assert.Equal(suids("first"), suids("second"));
-            Assert.True(File.Exists(Path.Combine(Vyg2Repository.RepositoryPath, "Lookup.tbl")));
+            Assert.True(File.Exists(table));
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using FODM;
 using MapShots.COM.FODM;
 using Xunit;
@@ -116,6 +117,14 @@ namespace VelviVia.Tests
             foRegion marks = loaded.Summary.Regions.Single();
             Assert.Equal(("Scouting", "Creek"), (marks.Operation, marks.Domain.Name));
             Assert.Equal("Rock", marks.Sites[0].Flags["M1"]);
+        }
+
+        [Fact]
+        public void PrescriptionsWithoutFiniteRatesAreReadToo()
+        {
+            Validate(Card("card", "F1", $"<Field SUID='D1' Name='North'>{Boundary}{Regex.Replace(Grid + Zones, "Value='[0-9]+'", "Value='NaN'")}</Field>"));
+            Assert.True(ReadAll());
+            Assert.Equal(new[] { "R1", "R2" }, loaded.Summary.Rxs.Select(r => r.Key));
         }
 
         [Fact]

@@ -156,12 +156,13 @@ namespace VelviVia.Tests
         [Fact]
         public void SamplesAreGroupedByIdAcrossDatasets()
         {
-            string harvest = "<Dataset ID='1' Type='GrainHarvest'>" + Sample(1, 40.1, Attribute("SampleCropFlow", 50)) + Sample(2, 40.2, Attribute("SampleCropFlow", 60)) + "</Dataset>";
+            string harvest = "<Dataset ID='1' Type='GrainHarvest'>" + Sample(1, 40.1, Attribute("SampleCropFlow", 50)).Replace("RtkFix", "HPConv") + Sample(2, 40.2, Attribute("SampleCropFlow", 60)) + "</Dataset>";
             string engine = "<Dataset ID='2' Type='VehiclePerformance'>" + Sample(2, 40.2, Attribute("EngineLoad", 80)) + Sample(3, 40.3, Attribute("EngineLoad", 70)) + "</Dataset>";
             foRegion region = Read(Card(Task("T1", 10, harvest + engine))).Regions.Single();
 
             Assert.Equal(new[] { 40.1, 40.2, 40.3 }, region.Sites.Select(s => s.Lat));
             Assert.Equal(new[] { 60.0, 80.0 }, new[] { "Harvester/Flow", "VehiclePerformance/EngineLoad" }.Select(k => region.Sites[1].Values[k]));
+            Assert.Equal(new[] { 3.0, 4.0, 4.0 }, region.Sites.Select(s => s.Values["MachineGpsData/GPSQuality"]));
         }
 
         [Fact]

@@ -434,7 +434,7 @@ namespace VelviVia
                 new Crop(CropTypeEnum.Soybeans, "Soybeans", MPS_UOM_Units.Bu, lbsPerBu: 60, targetMC: 13), 
                 new Crop(CropTypeEnum.Corn, CornCCM),
                 new Crop(CropTypeEnum.Wheat, "Wheat", MPS_UOM_Units.Bu, lbsPerBu: 60, targetMC: 13.5),
-                new Crop(CropTypeEnum.Oats, "Oats", MPS_UOM_Units.Bu, lbsPerBu: 32, targetMC: 4),
+                new Crop(CropTypeEnum.Oats, "Oats", MPS_UOM_Units.Bu, lbsPerBu: 32, targetMC: 14),
                 new Crop(CropTypeEnum.Rye_Winter, "Rye (Winter)", MPS_UOM_Units.Bu, lbsPerBu: 56, targetMC: 14),
                 new Crop(CropTypeEnum.Barley_Winter, "Barley (Winter)", MPS_UOM_Units.Bu, lbsPerBu: 48, targetMC: 14.5),
                 new Crop(CropTypeEnum.Sorghum, "Sorghum", MPS_UOM_Units.Bu, lbsPerBu: 56, targetMC: 15.5),

@@ -38,8 +38,10 @@ namespace VelviVia
         {
             // The host finds this catalogue through this key, so the ProgID written here must
             // match the ProgId attribute on the class.
-            RegistryKey key = Registry.LocalMachine.CreateSubKey("SOFTWARE\\FODM\\Drivers\\VelviVia");
-            key.SetValue("ProgID", Helper.GetProgID(typeof(FODDDescriptions)));
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey("SOFTWARE\\FODM\\Drivers\\VelviVia"))
+            {
+                key.SetValue("ProgID", Helper.GetProgID(typeof(FODDDescriptions)));
+            }
         }
 
         [ComUnregisterFunction]

@@ -26,9 +26,10 @@ internal interface IClassFactory2
     void LockServer(bool fLock);
 
     /// <summary>
-    /// Returns a pointer to a LICINFO structure. The caller reads it by marshaling.
+    /// Fills the LICINFO structure that the caller allocates at pLicInfo. The caller reads it by
+    /// marshaling.
     /// </summary>
-    IntPtr GetLicInfo();
+    void GetLicInfo(IntPtr pLicInfo);
 
     /// <summary>
     /// The reserved argument must be zero.

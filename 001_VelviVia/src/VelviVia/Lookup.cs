@@ -133,16 +133,26 @@ namespace VelviVia
 
                 BinaryFormatter bf = new BinaryFormatter();
 
-                // FileMode.Create truncates first. A failed write deletes the file, so all saved
-                // IDs are lost.
-                using (FileStream file = File.Open(LookupTableFile, FileMode.Create))
+                // The table is written to a new file first, so a failed write leaves the saved
+                // table whole, and the error goes to the caller.
+                string newFile = LookupTableFile + ".new";
+                using (FileStream file = File.Open(newFile, FileMode.Create))
                 {
                     bf.Serialize(file, entries);
+                }
+                if (File.Exists(LookupTableFile))
+                {
+                    File.Replace(newFile, LookupTableFile, null);
+                }
+                else
+                {
+                    File.Move(newFile, LookupTableFile);
                 }
             }
             catch (Exception e)
             {
-                CleanupCorruptLookupFile(e);
+                DebugLog.Log("The Lookup.tbl file could not be saved." + Environment.NewLine + e.ToString());
+                throw;
             }
         }
 

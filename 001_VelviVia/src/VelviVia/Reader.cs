@@ -229,8 +229,10 @@ namespace VelviVia
             bool monitorSupported = true;
             // An empty Context is passed as the second flag, so the dialog can tell when it was
             // opened outside any import context.
-            AdvancedSetupForm dialog = new AdvancedSetupForm(monitorSupported, string.IsNullOrEmpty(Context));
-            return dialog.ShowDialog() == DialogResult.OK;
+            using (AdvancedSetupForm dialog = new AdvancedSetupForm(monitorSupported, string.IsNullOrEmpty(Context)))
+            {
+                return dialog.ShowDialog() == DialogResult.OK;
+            }
         }
 
         /// <summary>Setup sensors to import.</summary>

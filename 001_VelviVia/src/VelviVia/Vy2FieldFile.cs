@@ -7,8 +7,8 @@ using System.Windows.Forms;
 namespace VelviVia
 {
 	[ComVisible(true)]
-	[Guid("08E1DBE1-4DC0-4D55-B264-6E65AA1F7465")]
-	[ProgId("VelviVia.Vy2Boundary")]
+	[Guid("27D2A504-CB39-4CED-ABEC-C411996B9702")]
+	[ProgId("VelviVia.Vy2FieldFile")]
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
 	public class Vy2FieldFile : IfoFile, IFileReader
 	{

@@ -201,14 +201,13 @@ namespace VelviVia
                                 cnhRx.DefaultApplicationRate, 0.0, FODM_CellValueMethods.VALUE_METHOD_AVERAGE, true);
 
                             // Only finite target-rate attributes count toward the set-point range.
-                            // If none remain, Min and Max throw on the empty sequence, because the
-                            // query result itself is never null.
+                            // If none remain, the range is left as it is.
                             var aas = from a in cnhRx.AttributeCollection
                                       where a.Type == CNHV2AttributeType.CNHV2AttributeTypeTargetRate &&
                                       !Double.IsInfinity((double)a.Value) && !Double.IsNaN((double)a.Value)
                                       select a;
 
-                            if (foRxValue != null && aas != null)
+                            if (foRxValue != null && aas.Any())
                             {
                                 // Example: finite target rates 120, 150 and 90 give MinSetPoint 90
                                 // and MaxSetPoint 150.
@@ -316,7 +315,7 @@ namespace VelviVia
                                       !Double.IsInfinity((double)a.Value) && !Double.IsNaN((double)a.Value)
                                       select a;
 
-                            if (foRxValue != null && aas != null)
+                            if (foRxValue != null && aas.Any())
                             {
                                 foRxValue.MinSetPoint = aas.Min(a => (Double)a.Value);
                                 foRxValue.MaxSetPoint = aas.Max(a => (Double)a.Value);

@@ -906,8 +906,11 @@ namespace VelviVia
 			foreach( ICNHV2ProductComp pc in mixComponents )
 			{
 				// Mix components are resolved recursively, so nested mixes are created before they
-				// are added as elements.
+				// are added as elements. A component found neither in the summary nor on the card
+				// is left out.
 				var p2 = GetProduct( loader, pc.SUID );
+				if( p2 == null )
+					continue;
 				var mixValue2 = p.IsFormula ? Helper.UOM.GetUOMValue3( p2.AppUOM.Unit, pc.Amount ) :
 											  Helper.UOM.GetUOMValue3( MPS_UOM_Units.MPS_UOM_p, pc.Amount );
 

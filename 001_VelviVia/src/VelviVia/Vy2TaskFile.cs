@@ -1786,7 +1786,7 @@ namespace VelviVia
 					dGpsQuality = 2;
 					break;
 				case CNHV2GPSFixStatus.CNHV2GPSFixStatusHPConv:
-					dGpsQuality = -3;
+					dGpsQuality = 3;
 					break;
 				case CNHV2GPSFixStatus.CNHV2GPSFixStatusRtkFix:
 					dGpsQuality = 4;

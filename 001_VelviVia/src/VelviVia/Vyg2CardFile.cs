@@ -14,7 +14,7 @@ using CNHVoyager2;
 namespace VelviVia
 {
     [ComVisible(true)]
-    [ProgId("VelviVia.Vy2Task")]
+    [ProgId("VelviVia.Vyg2CardFile")]
     [Guid("25866587-CC5D-476F-8A23-F519FF1BE8E7") ]
     [ClassInterface(ClassInterfaceType.AutoDispatch)]
     public class Vyg2CardFile : IfoFile, IFileReader

@@ -1010,12 +1010,15 @@ namespace VelviVia
                 do
                 {
                     SqlGeometry geometry = SqlGeometry.Parse(rx.GeometryWKT).MakeValid();
-                    // STNumInteriorRing is null for geometries that are not polygons, so a
-                    // multipolygon never counts as having holes here.
-                    SqlInt32 numInteriorRings = geometry.STNumInteriorRing();
-                    if (!numInteriorRings.IsNull && numInteriorRings > 0)
+                    // STNumInteriorRing is null for geometries that are not polygons, so each
+                    // part of a multipolygon is asked for its holes.
+                    for (int i = 1; i <= geometry.STNumGeometries(); i++)
                     {
-                        return true;
+                        SqlInt32 numInteriorRings = geometry.STGeometryN(i).STNumInteriorRing();
+                        if (!numInteriorRings.IsNull && numInteriorRings > 0)
+                        {
+                            return true;
+                        }
                     }
                 }
                 while (rx.MoveNext());
@@ -1054,8 +1057,8 @@ namespace VelviVia
             if (rasterize)
             {
                 // A prescription that is already a surface is used as it is. Any other
-                // prescription is rasterized at the normalized grid size, which may raise
-                // GridSize.
+                // prescription is rasterized at the normalized grid size, which may be larger
+                // than GridSize.
                 IfoRxSurface surface = rx as IfoRxSurface;
                 if (surface == null)
                 {
@@ -1186,7 +1189,7 @@ namespace VelviVia
             // Cells never exceed MaxNumberOfGridCells: the side is sqrt(area / max), then widened
             // so whole cells tile the extent. Example: 1000 x 500 ft with a max of 2000 cells
             // gives a 15.81 ft side, 63 x 31 cells, actual 15.87 x 16.13, so 16.13 is used. The
-            // result only replaces GridSize when it is larger than GridSize.
+            // larger of this size and GridSize is used.
             double width = rx.Extent.Width().Convert(GridSize.Numerator);         
             double height = rx.Extent.Height().Convert(GridSize.Numerator);       
             double reqArea = width * height;        
@@ -1203,9 +1206,9 @@ namespace VelviVia
             // inside the limit.
             cellDimension = Math.Max(actCellWidth, actCellHeight);
 
-            // This is the same object as GridSize, so raising its Value also raises the grid size
-            // used for every later prescription in this run.
-            ImpsUOMValue calcGridSize = GridSize;
+            // A copy of GridSize, so raising its Value leaves the grid size of later prescriptions
+            // and runs as it was.
+            ImpsUOMValue calcGridSize = Helper.UOM.GetUOMValue3(GridSize.Numerator, GridSize.Value);
             if (calcGridSize.Value < cellDimension)
             {
                 DebugLog.Log(String.Format("Old Grid Size = {0}", calcGridSize.Value));
