@@ -81,10 +81,15 @@ namespace VelviVia.Tests
             return points.Cast<ICNHV2SpatialPoint>().Select(p => (Math.Round(p.Latitude, 6), Math.Round(p.Longitude, 6))).ToList();
         }
 
+        // A prescription of the liquid product on the field.
+        private static string Rx(string key, string name, string zones, string unit = "MPS_UOM_l/MPS_UOM_ha")
+        {
+            return $"<Rx Key='{key}' Name='{name}' Domain='0x00000403'><Value Key='R' Name='Rate' Product='0x00000501' Unit='{unit}' Default='100'/>{zones}</Rx>";
+        }
+
         private ICNHV2Prescription Prescription(string zones, string unit = "MPS_UOM_l/MPS_UOM_ha", string exportRxAsGrid = "No")
         {
-            Publish(Summary("", Liquid + $"<Rx Key='0x00000601' Name='Rx' Domain='0x00000403'><Value Key='R' Name='Rate' Product='0x00000501' Unit='{unit}' Default='100'/>{zones}</Rx>"),
-                exportRxAsGrid: exportRxAsGrid);
+            Publish(Summary("", Liquid + Rx("0x00000601", "Rx", zones, unit)), exportRxAsGrid: exportRxAsGrid);
             return Field().PrescriptionCollection.Cast<ICNHV2Prescription>().Single();
         }
 
@@ -199,6 +204,28 @@ namespace VelviVia.Tests
             {
                 max.SetValue(settings, saved);
             }
+        }
+
+        [Fact]
+        public void ALargeFieldsCoarserGridLeavesTheNextPrescriptionsGridAsItWas()
+        {
+            PropertyInfo max = typeof(Writer).Assembly.GetType("VelviVia.Properties.Settings").GetProperty("MaxNumberOfGridCells");
+            object settings = max.DeclaringType.GetProperty("Default").GetValue(null);
+            double saved = (double)max.GetValue(settings);
+            max.SetValue(settings, 100.0);
+            try
+            {
+                // The whole square needs cells of about 131 ft, the hole alone of about 30 ft.
+                Publish(Summary("", Liquid + Rx("0x00000601", "Large", $"<Zone R='100' Geometry='{West}'/><Zone R='200' Geometry='{East}'/>") +
+                    Rx("0x00000604", "Small", $"<Zone R='50' Geometry='POLYGON ({Hole})'/>")), exportRxAsGrid: "Yes");
+            }
+            finally
+            {
+                max.SetValue(settings, saved);
+            }
+            ICNHV2SpatialGrid small = Field().PrescriptionCollection.Cast<ICNHV2Prescription>().Single(p => p.Name == "Small").SpatialGrid;
+            Assert.Equal(10, small.NumColumns);
+            Assert.Equal(new[] { "The specified grid size was too small for 2 field(s). These fields were exported with the minimal allowed size." }, _messages);
         }
 
         [Fact]

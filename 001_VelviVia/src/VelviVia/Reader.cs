@@ -172,9 +172,15 @@ namespace VelviVia
                     Vyg2Repository repos = new Vyg2Repository();
                     repos.OpenCard();
                     _card.OpenCard();
-                    _card.SynchronizeTo(repos);
-                    _card.CloseCard();
-                    repos.CloseCard();
+                    try
+                    {
+                        _card.SynchronizeTo(repos);
+                    }
+                    finally
+                    {
+                        _card.CloseCard();
+                        repos.CloseCard();
+                    }
 
                     // reopen for reading
                     repos.OpenCard();
@@ -183,20 +189,25 @@ namespace VelviVia
 
                 // Reads run in the same selection order used to compute the total, so Offset stays
                 // consistent with the range given to StartProgress.
-                foreach (IFileReader file in oFiles)
+                try
                 {
-                    if (file.Selected)
+                    foreach (IFileReader file in oFiles)
                     {
-                        callback.Progress(0);
-                        // prepare database and start processing
-                        file.Read(summaryLoader, callback, reader);
-                        callback.Offset += file.ProgressTotal;
+                        if (file.Selected)
+                        {
+                            callback.Progress(0);
+                            // prepare database and start processing
+                            file.Read(summaryLoader, callback, reader);
+                            callback.Offset += file.ProgressTotal;
 
+                        }
                     }
                 }
-
-                //close database
-                reader.CloseCard();
+                finally
+                {
+                    //close database
+                    reader.CloseCard();
+                }
 
                 DebugLog.Log("Reading files complete.");
 

@@ -70,8 +70,14 @@ namespace VelviVia
             Vyg2Card v2card = ExtractCardReaders(_path, readerCards);
             // The card is synchronized into the repository and closed before the readers run, so
             // they must not need it open.
-            v2card.SynchronizeTo(repository);
-            v2card.CloseCard();
+            try
+            {
+                v2card.SynchronizeTo(repository);
+            }
+            finally
+            {
+                v2card.CloseCard();
+            }
 
             // Child readers report to a callback with no target, so only the single increment
             // below reaches the caller's progress.
