@@ -29,10 +29,6 @@ namespace Caldavex.Service
 
     public interface IFwData
     {
-        /// <summary>
-        /// T must have a parameterless constructor so the implementer can create the target and
-        /// copy its own values into it.
-        /// </summary>
         T CopyValues<T>() where T : IFwData, new();
     }
 
@@ -84,10 +80,6 @@ namespace Caldavex.Service
         /// implementation.
         /// </summary>
         IFwCrop[] Query(IFwAccount Account, int Year = 0);
-        /// <summary>
-        /// The int is the call's result and ResponseMessage is an out parameter, so the method must
-        /// assign it on every path that returns normally.
-        /// </summary>
         int Submit(IFwAccount Account, IFwPlantingPolygon[] PlantingData, out string ResponseMessage);
     }
 

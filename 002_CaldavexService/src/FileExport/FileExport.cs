@@ -19,10 +19,6 @@ namespace Caldavex.Service.FileExport
             }
         }
 
-        /// <summary>
-        /// Implements only IFwIdentity, not IFwAccount like the service Identity, so it cannot be
-        /// passed where an IFwAccount is required.
-        /// </summary>
         public class Identity : IFwIdentity
         {
             public string AIPCode { get; set; }
