@@ -63,14 +63,13 @@ namespace VelviVia
 			// Setup Properties
 			//
 
-			DateTime startTime = task.TaskStartTime;
 			Helper.Assign( _properties, "Type",   CNHInfo.GetOperationName( opType ) );
 			Helper.Assign( _properties, "Grower",    grower.Name );
 			Helper.Assign( _properties, "Farm",      farm.Name );
 			Helper.Assign( _properties, "Field",     field.Name );
 			Helper.Assign( _properties, "Crop",      crop.Name );
 			Helper.Assign( _properties, "Status",    "Completed" );
-			Helper.Assign( _properties, "StartTime", startTime.ToString() );
+			Helper.Assign( _properties, "StartTime", task.TaskStartTime.ToString() );
 		}
 
 		public bool              Cartesian         { get { return false; } }
@@ -164,7 +163,7 @@ namespace VelviVia
 			regionLoader.Region.UserProperties.Create( "HasSpatialData", "", _task.HasSpatialData.ToString( CultureInfo.InvariantCulture ) );
 
 			var operatorUse = GetOperator( loader );
-			regionLoader.AddOperatorUse( operatorUse, Helper.UOM.GetUOMValue3( MPS_UOM_Units.MPS_UOM_s, (double)duration ) );
+			regionLoader.AddOperatorUse( operatorUse, Helper.UOM.GetUOMValue3( MPS_UOM_Units.MPS_UOM_s, duration ) );
 
 			IfoMachineUse machineUse = null;
 
@@ -176,7 +175,7 @@ namespace VelviVia
 				machineUse = regionLoader.AddMachineUse( machine, null, "", false );
 
 				machineUse.AreaTotals.Reported.LoadValue( _task.AreaSummary, MPS_UOM_Units.MPS_UOM_ha, MPS_UOM_Units.MPS_UOM_none );
-				machineUse.TimeTotals.Reported.LoadValue( (double)workTime, MPS_UOM_Units.MPS_UOM_s, MPS_UOM_Units.MPS_UOM_none );
+				machineUse.TimeTotals.Reported.LoadValue( workTime, MPS_UOM_Units.MPS_UOM_s, MPS_UOM_Units.MPS_UOM_none );
 			}
 
 			if( _task.ImplementSUID != "" )
@@ -185,7 +184,7 @@ namespace VelviVia
 				IfoMachineUse childMachineUse = regionLoader.AddMachineUse( machine, machineUse, "", false );
 
 				childMachineUse.AreaTotals.Reported.LoadValue( _task.AreaSummary, MPS_UOM_Units.MPS_UOM_ha, MPS_UOM_Units.MPS_UOM_none );
-				childMachineUse.TimeTotals.Reported.LoadValue( (double)workTime, MPS_UOM_Units.MPS_UOM_s, MPS_UOM_Units.MPS_UOM_none );
+				childMachineUse.TimeTotals.Reported.LoadValue( workTime, MPS_UOM_Units.MPS_UOM_s, MPS_UOM_Units.MPS_UOM_none );
 			}
 
 			if( processRegion != null )
@@ -216,18 +215,14 @@ namespace VelviVia
 				// ID.
 				var samples = ( from   dataset    in _task.DatasetCollection.Cast<ICNHV2Dataset>()
 								from   sample     in dataset.DatasetSampleCollection.Cast<ICNHV2DatasetSample>()
-								select new { dataset, sample }
-								into   i
-								select new { i.dataset, i.sample, pair = new CNHSample { Dataset = i.dataset, Sample = i.sample } }
-								into   i
-								group  i.pair by i.pair.Sample.ID
+								let    pair       = new CNHSample { Dataset = dataset, Sample = sample }
+								group  pair by pair.Sample.ID
 								into   pairGroup
 								select pairGroup );
 
 				foreach( var pairGroup in samples )
 				{
-					var firstPair = pairGroup.First();
-					var sample = firstPair.Sample;
+					var sample = pairGroup.First().Sample;
 					double timestamp = GetUTC( sample.Timestamp );
 
 					var stateValue       = FODM_MappableStates.FODM_MappableState_In;
@@ -605,11 +600,11 @@ namespace VelviVia
 			// Implement Component
 			//
 
-			var volumeUOM = Helper.UOM.GetUOM( MPS_UOM_Units.MPS_UOM_m, MPS_UOM_Units.MPS_UOM_none );
+			var lengthUOM = Helper.UOM.GetUOM( MPS_UOM_Units.MPS_UOM_m, MPS_UOM_Units.MPS_UOM_none );
 			var containerVolume = Helper.UOM.GetUOMValue( MPS_UOM_Units.MPS_UOM_l, MPS_UOM_Units.MPS_UOM_none );
 
 			var implement = loader.AddComponent( machine, "/Application", "", "",
-				volumeUOM, 0, 0, 0, 0, FODM_SourceModes.FODM_SourceMode_Implicit, FODM_SourceModes.FODM_SourceMode_Implicit );
+				lengthUOM, 0, 0, 0, 0, FODM_SourceModes.FODM_SourceMode_Implicit, FODM_SourceModes.FODM_SourceMode_Implicit );
 
 			//
 			// Process Applications
@@ -646,8 +641,8 @@ namespace VelviVia
 
 					if( dataset.DatasetSampleCollection.Count > 0 )
 					{
-						// Section geometry is read from the sample at index 1 of the first
-						// dataset's sample collection and is applied to the whole task, so
+						// Section geometry is read from the sample at index 1 of each dataset's
+						// sample collection and is applied to all of that dataset's samples, so
 						// sections that change later in the task are not modelled.
 						var sections = Helper.AsEnumerable( dataset.DatasetSampleCollection[ 1 ].SampleSectionCollection );
 
@@ -674,7 +669,7 @@ namespace VelviVia
 								// Components are numbered in the order they were created, across
 								// all datasets, and do not follow the card's section index.
 								subComponent = loader.AddComponent( implement, "/" + sectionCounter, "", "",
-									volumeUOM, offset, width, pitch, 0, FODM_SourceModes.FODM_SourceMode_Explicit, FODM_SourceModes.FODM_SourceMode_Explicit );
+									lengthUOM, offset, width, pitch, 0, FODM_SourceModes.FODM_SourceMode_Explicit, FODM_SourceModes.FODM_SourceMode_Explicit );
 							}
 
 							//
@@ -700,7 +695,7 @@ namespace VelviVia
 									{
 										subSectionCounter++;
 										subSubComponent = loader.AddComponent( subComponent, subComponent.PartID + "/" + subSectionCounter, "", "",
-											volumeUOM, subOffset, subWidth, subPitch, 0, FODM_SourceModes.FODM_SourceMode_Explicit, FODM_SourceModes.FODM_SourceMode_Explicit );
+											lengthUOM, subOffset, subWidth, subPitch, 0, FODM_SourceModes.FODM_SourceMode_Explicit, FODM_SourceModes.FODM_SourceMode_Explicit );
 									}
 
 									var subSensorKey = subSubComponent.PartID + "/Rate" + datasetId;
@@ -908,17 +903,17 @@ namespace VelviVia
 				// Mix components are resolved recursively, so nested mixes are created before they
 				// are added as elements. A component found neither in the summary nor on the card
 				// is left out.
-				var p2 = GetProduct( loader, pc.SUID );
-				if( p2 == null )
+				var componentProduct = GetProduct( loader, pc.SUID );
+				if( componentProduct == null )
 					continue;
-				var mixValue2 = p.IsFormula ? Helper.UOM.GetUOMValue3( p2.AppUOM.Unit, pc.Amount ) :
+				var componentAmount = p.IsFormula ? Helper.UOM.GetUOMValue3( componentProduct.AppUOM.Unit, pc.Amount ) :
 											  Helper.UOM.GetUOMValue3( MPS_UOM_Units.MPS_UOM_p, pc.Amount );
 
-				var je = product.MixElements.Create( p2, mixValue2 );
+				var mixElement = product.MixElements.Create( componentProduct, componentAmount );
 				// The component whose type is carrier becomes the mix's carrier. If more than one
 				// qualifies, the last one wins.
-				if( p2.ProductType == FODM_ProductTypes.FODM_ProductType_Carrier )
-					product.MixElements.Carrier = je;
+				if( componentProduct.ProductType == FODM_ProductTypes.FODM_ProductType_Carrier )
+					product.MixElements.Carrier = mixElement;
 			}
 
 			return product;

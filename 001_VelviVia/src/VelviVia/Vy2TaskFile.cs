@@ -26,8 +26,7 @@ namespace VelviVia
 		/// </summary>
 		private static int _UnknownProductCount = 1;
 		/// <summary>
-		/// These match the scale and offset literals passed to the DownForce and NetAppForce loads
-		/// in ImportRegionApplication.
+		/// Scale and offset of the DownForce and NetAppForce sensor loads in ImportRegionApplication.
 		/// </summary>
 		private const double _downForceConv = 0.101971621;
 		private const double _netAppForceConv = 0.101971621;
@@ -63,8 +62,9 @@ namespace VelviVia
             _fieldSUID = field.SUID;
             _taskSUID = task.SUID;
 
-            // The progress total must match the number of callback.Increment calls made in
-            // ImportDatasets: one per sample group with spatial data, or exactly 2 without it.
+            // The progress total is the in-work and out-of-work sample count, or 2 without spatial
+            // data. ImportDatasets steps once per sample group, and samples that share an ID
+            // across datasets make one group.
             _progressTotal = task.HasSpatialData ? task.InWorkSampleCount + task.OutOfWorkSampleCount : 2;
 
             _card = card;
@@ -633,22 +633,22 @@ namespace VelviVia
 				foreach (var sampleGroup in sampleGroups) {
 					// Position, time, heading and geometry for the site come from the group's
 					// first sample only.
-					var timestampInfo	= sampleGroup.First().Sample;
-					var timestamp		= GetUTC(timestampInfo.Timestamp);
+					var firstSample		= sampleGroup.First().Sample;
+					var timestamp		= GetUTC(firstSample.Timestamp);
 
 					var state = FODM_MappableStates.FODM_MPS_MappingOn;
 					// The site is engaged if any sample in the group is in work.
 					var engaged = PointEngaged(sampleGroup);
 
-					samplingInterval.LoadValue(timestampInfo.SamplingInterval, MPS_UOM_Units.U_SECONDS);
-					distance.LoadValue(timestampInfo.Distance, MPS_UOM_Units.U_FEET);
-					width.LoadValue(timestampInfo.Width, MPS_UOM_Units.U_FEET);
-					elevation.LoadValue(timestampInfo.Elevation, MPS_UOM_Units.U_FEET);
+					samplingInterval.LoadValue(firstSample.SamplingInterval, MPS_UOM_Units.U_SECONDS);
+					distance.LoadValue(firstSample.Distance, MPS_UOM_Units.U_FEET);
+					width.LoadValue(firstSample.Width, MPS_UOM_Units.U_FEET);
+					elevation.LoadValue(firstSample.Elevation, MPS_UOM_Units.U_FEET);
 
 					// Flags and sensor values are only loaded when the loader accepts the site.
 					// The progress callback still advances once per group either way.
-					if (loader.AddFCDSite(timestampInfo.Longitude, timestampInfo.Latitude, timestamp, state,
-						engaged, timestampInfo.Heading,
+					if (loader.AddFCDSite(firstSample.Longitude, firstSample.Latitude, timestamp, state,
+						engaged, firstSample.Heading,
 						samplingInterval, distance, width, elevation)) {
 
 						foreach (var info in sampleGroup) {
@@ -886,14 +886,13 @@ namespace VelviVia
 							// example, 20/h with a 1 s interval gives 0.00556; a flow of 50 over 1
 							// s gives 50; the ratio is about 0.000111.
 							var fuelUsed = (fuelUsedSensor.Value.Value * samplingInterval) / 3600;
-							var fuelConsumed = flow * samplingInterval;
-							specificConsumptionSensor.LoadValue(fuelUsed / fuelConsumed);
+							var cropAmount = flow * samplingInterval;
+							specificConsumptionSensor.LoadValue(fuelUsed / cropAmount);
 						}
 					}
 
 					if (headerOffsetSensor != null) {
-						var headerOffset = CalcHeaderOffset(info.Sample);
-						headerOffsetSensor.LoadValue(headerOffset);
+						headerOffsetSensor.LoadValue(CalcHeaderOffset(info.Sample));
 					}
 				}
 			});
@@ -1028,7 +1027,7 @@ namespace VelviVia
 			// and subsection layout built there reads it. It is task-wide: one dataset with a
 			// finite, non-zero subsection rate turns on subsection sensors for every application
 			// dataset in the task.
-			_bTaskHasSubSections = Helper.GetApplicationDatasets(_task).Cast<ICNHV2Dataset>().Any(
+			_bTaskHasSubSections = Helper.GetApplicationDatasets(_task).Any(
 					ds => Helper.AsEnumerable(ds.DatasetSampleCollection).Any(s => Helper.AsEnumerable(s.SampleSubSectionCollection).Any(ss => HasValidApplicationRate(ss))));
 
 			IfoMachine applicator = null;
@@ -1166,8 +1165,8 @@ namespace VelviVia
 											}
 											
 											if (DatasetHasFlag(nDatasetId, DatasetFlags.DatasetFlag_DownForce)) {
-												sensors.LoadValue(sDatasetId + "/DownForce",		subSection, CNHV2AttributeType.CNHV2AttributeTypeDownForce,		0.101971621, 0.0);
-												sensors.LoadValue(sDatasetId + "/NetAppForce",		subSection, CNHV2AttributeType.CNHV2AttributeTypeDownForceMargin, 0.101971621, -453.592);
+												sensors.LoadValue(sDatasetId + "/DownForce",		subSection, CNHV2AttributeType.CNHV2AttributeTypeDownForce,		_downForceConv, 0.0);
+												sensors.LoadValue(sDatasetId + "/NetAppForce",		subSection, CNHV2AttributeType.CNHV2AttributeTypeDownForceMargin, _netAppForceConv, _netAppForceOffset);
 												sensors.LoadValue(sDatasetId + "/GroundContact",	subSection, CNHV2AttributeType.CNHV2AttributeTypeGroundContactPercentage);
 												sensors.LoadValue(sDatasetId + "/RowUnitRide",		subSection, CNHV2AttributeType.CNHV2AttributeTypeRowUnitRidePercentage);
 											}
@@ -1194,8 +1193,8 @@ namespace VelviVia
 										}
 										
 										if (DatasetHasFlag(nDatasetId, DatasetFlags.DatasetFlag_DownForce)) {
-											sensors.LoadValue(sDatasetId + "/DownForce",		section, CNHV2AttributeType.CNHV2AttributeTypeDownForce,		0.101971621, 0.0);
-											sensors.LoadValue(sDatasetId + "/NetAppForce",		section, CNHV2AttributeType.CNHV2AttributeTypeDownForceMargin, 0.101971621, -453.592);
+											sensors.LoadValue(sDatasetId + "/DownForce",		section, CNHV2AttributeType.CNHV2AttributeTypeDownForce,		_downForceConv, 0.0);
+											sensors.LoadValue(sDatasetId + "/NetAppForce",		section, CNHV2AttributeType.CNHV2AttributeTypeDownForceMargin, _netAppForceConv, _netAppForceOffset);
 											sensors.LoadValue(sDatasetId + "/GroundContact",	section, CNHV2AttributeType.CNHV2AttributeTypeGroundContactPercentage);
 											sensors.LoadValue(sDatasetId + "/RowUnitRide",		section, CNHV2AttributeType.CNHV2AttributeTypeRowUnitRidePercentage);
 										}
@@ -1483,8 +1482,8 @@ namespace VelviVia
 							var subSwath = Helper.FindSubComponent(swath, subSwathWidth, yOffset, 0, 0);
 							if (subSwath == null) {
 								var nSubSubSection = swath.Components.Count + 1;
-								var sSubSectionId1 = swathId + Helper.GetKey(nSubSubSection);
-								subSwath = loader.AddComponent(swath, sSubSectionId1, "", "", uom, yOffset, subSwathWidth, 0, 0, FODM_SourceModes.FODM_OffsetMode_Override, FODM_SourceModes.FODM_OffsetMode_Override);
+								var sSubSubSectionId = swathId + Helper.GetKey(nSubSubSection);
+								subSwath = loader.AddComponent(swath, sSubSubSectionId, "", "", uom, yOffset, subSwathWidth, 0, 0, FODM_SourceModes.FODM_OffsetMode_Override, FODM_SourceModes.FODM_OffsetMode_Override);
 							}
 
 							var sSubSectionId = sSlaveSubSectionId + "/Rate";
@@ -1551,9 +1550,9 @@ namespace VelviVia
 				// Undoes the hourly scaling to get the fuel for this interval, then divides by the
 				// area covered (width × distance, square feet; 43560 to the acre). Zero area gives 0.
 				var exConsumed = exConsumedSensor.Value.Value / 3600.0 * ts;
-				var width = info.Sample.Width * info.Sample.Distance;
+				var coveredArea = info.Sample.Width * info.Sample.Distance;
 				
-				exEfficiencySensor.LoadValue(width > 0 ? exConsumed / width * 43560.0 : 0.0);
+				exEfficiencySensor.LoadValue(coveredArea > 0 ? exConsumed / coveredArea * 43560.0 : 0.0);
 			} else {
 				exEfficiencySensor.LoadValue(exEfficiencySensor.Sensor.NULLValue());
 			}
@@ -1602,23 +1601,23 @@ namespace VelviVia
 
 			if (exConsumedSensor.Value.Value != exConsumedSensor.Sensor.NULLValue()) {
 				var exConsumed	= exConsumedSensor.Value.Value;
-				var width		= info.Sample.Width * info.Sample.Distance;
+				var coveredArea	= info.Sample.Width * info.Sample.Distance;
 				
 				// Covered area divided by the hourly fuel rate, or 0 when the rate is not
 				// positive. If FuelUsed holds its NULL value, the efficiency is set to NULL as
 				// well.
-				exEfficiencySensor.LoadValue(exConsumed > 0 ? width / exConsumed : 0.0);
+				exEfficiencySensor.LoadValue(exConsumed > 0 ? coveredArea / exConsumed : 0.0);
 			} else {
 				exEfficiencySensor.LoadValue(exEfficiencySensor.Sensor.NULLValue());
 			}
 
 			var productivitySensor = sensors["ExtendedVehiclePerformance/Productivity"];
-			// Despite its name, this holds hours. For example, a 1 s interval gives 1/3600 h, so
-			// productivity is area per hour (acres, from square feet).
-			var elapsedTimeSec = info.Sample.SamplingInterval / 3600.0;
-			var workedDistance = info.Sample.Width * info.Sample.Distance;
+			// For example, a 1 s interval gives 1/3600 h, so productivity is area per hour (acres,
+			// from square feet).
+			var elapsedHours = info.Sample.SamplingInterval / 3600.0;
+			var workedArea = info.Sample.Width * info.Sample.Distance;
 
-			productivitySensor.LoadValue(elapsedTimeSec > 0 ? workedDistance / 43560.0 / elapsedTimeSec : 0.0);
+			productivitySensor.LoadValue(elapsedHours > 0 ? workedArea / 43560.0 / elapsedHours : 0.0);
 		}
 		//-------------------------------------------------------------------------------
 		private void SetupVehiclePerformance(IfoSummaryLoader3 loader, IfoMachine machine) {
@@ -1797,9 +1796,8 @@ namespace VelviVia
 				case CNHV2GPSFixStatus.CNHV2GPSFixStatusNoFix:
 				case CNHV2GPSFixStatus.CNHV2GPSFixStatusUndefined:
 				default:
-					// -2147483648 is Int32.MinValue. No fix, undefined and any unlisted status all
-					// map to it.
-					dGpsQuality = -2147483648;
+					// No fix, undefined and any unlisted status all map to int.MinValue.
+					dGpsQuality = int.MinValue;
 					break;
 			}
 
@@ -1968,14 +1966,14 @@ namespace VelviVia
 				var key         = Lookup.GetKey(LookupType.Product, Helper.CreateSUID());
 				var subProdType = string.Empty;
 				var type        = GetProductType(usage, out subProdType);
-				var form2       = GetProductForm(form);
+				var productForm = GetProductForm(form);
 				var uom         = CNHInfo.GetProductUnits(form);
 
 				// First try to find an existing product by name, type, and form.
-				ifo = Helper.AsEnumerable(loader.Summary.Products).FirstOrDefault(p => p.Name == productName && p.ProductType == type && p.ProductForm == form2);
+				ifo = Helper.AsEnumerable(loader.Summary.Products).FirstOrDefault(p => p.Name == productName && p.ProductType == type && p.ProductForm == productForm);
 				
 				if (ifo == null) {
-					ifo = loader.AddProductEx(key, productName, "", Helper.UOM.GetUOM(uom, MPS_UOM_Units.U_NONE), type, form2, null);
+					ifo = loader.AddProductEx(key, productName, "", Helper.UOM.GetUOM(uom, MPS_UOM_Units.U_NONE), type, productForm, null);
 
 					if (ifo != null) {
 						ifo.IsCarrier = usage == CNHV2ProductUsage.CNHV2ProductUsageCarrier;
@@ -2078,8 +2076,8 @@ namespace VelviVia
 				// Mix components with a SUID and a positive amount are resolved recursively. Each
 				// gets a copy of the crop type, so a component cannot change the parent's crop.
 				foreach (var vygComp in vygProduct.ProductMixComponentCollection.AsEnumerable().Where(p => !string.IsNullOrEmpty(p.SUID) && p.Amount > 0)) {
-					var cropType2 = cropType;
-					var comp = GetProduct(card, loader, vygComp.SUID, ref cropType2);
+					var componentCropType = cropType;
+					var comp = GetProduct(card, loader, vygComp.SUID, ref componentCropType);
 
 					if (comp != null) {
 						var mixTotalAmt = Helper.UOM.GetUOMValue3(comp.AppUOM.Unit, vygComp.Amount);
@@ -2166,8 +2164,8 @@ namespace VelviVia
 			// 12 subsections gives 2.5. With none, the full width is used.
 			var subswathWidth = swathCount > 0 ? swathWidth / swathCount : swathWidth;
 			var distance = info.Sample.Distance;
-			var totalMeters = distance * subswathWidth;
-			var seedsApplied = productAppRateSeeds * totalMeters;
+			var coveredArea = distance * subswathWidth;
+			var seedsApplied = productAppRateSeeds * coveredArea;
 			dSeedAppliedRate = productAppRateSeeds;
 			dSpacing = seedsApplied != 0 ? distance / seedsApplied : 0;
 		}
@@ -2184,13 +2182,13 @@ namespace VelviVia
 			var seedsPerAcre = appRate * 1000;
 			var timeElapsed = info.Sample.SamplingInterval;
 			var distanceDriven = info.Sample.Distance;
-			var totalMeters = distanceDriven * swathWidth;
+			var coveredArea = distanceDriven * swathWidth;
 
-			dSeedAppliedRate = totalMeters != 0 ? (seedsPerAcre * timeElapsed) / totalMeters : 0;
+			dSeedAppliedRate = coveredArea != 0 ? (seedsPerAcre * timeElapsed) / coveredArea : 0;
 
 			// Equals seedsPerAcre × interval. For example, 32000 seeds over 2 gives a spacing of
 			// 2/32000.
-			var seedsApplied = dSeedAppliedRate * totalMeters;
+			var seedsApplied = dSeedAppliedRate * coveredArea;
 
 			dSpacing = seedsApplied != 0 ? distanceDriven / seedsApplied : 0;
 		}
@@ -2206,9 +2204,7 @@ namespace VelviVia
 		private static bool HasValidApplicationRate(ICNHV2SampleSubSection s) {
 			var d = s.GetAttribute<double>(CNHV2AttributeType.CNHV2AttributeTypeApplicationRate);
 			// A rate counts only when present, finite and non-zero.
-			var isValidRate = d != null && !Double.IsNaN(d.Value) && !Double.IsInfinity(d.Value) && ((d ?? 0) != 0);
-
-			return isValidRate;
+			return d != null && !Double.IsNaN(d.Value) && !Double.IsInfinity(d.Value) && d.Value != 0;
 		}
 
 		private enum DatasetFlags {
