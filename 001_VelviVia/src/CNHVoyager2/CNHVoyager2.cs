@@ -19,13 +19,13 @@ namespace CNHVoyager2
         /// </summary>
         CNHV2PrescriptionTypePolygon,
         CNHV2PrescriptionTypeRaster,
+        CNHV2PrescriptionTypeTableVariableRate,
+        CNHV2PrescriptionTypeSpatialVariableRate,
         /// <summary>
         /// 65535 is the shared "undefined" sentinel in every enum in this file. It is the largest
         /// 16-bit unsigned value, so it stays clear of the small consecutive codes before it. It
         /// must match the value the COM server sends, so leave it unchanged.
         /// </summary>
-        CNHV2PrescriptionTypeTableVariableRate,
-        CNHV2PrescriptionTypeSpatialVariableRate,
         CNHV2PrescriptionTypeUndefined = 65535
     }
 

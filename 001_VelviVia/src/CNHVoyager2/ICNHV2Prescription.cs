@@ -75,8 +75,8 @@ public interface ICNHV2Prescription
     }
 
     /// <summary>
-    /// Grid form of the prescription. It sits next to the polygon collection, and the shown code
-    /// does not say which of the two a given prescription fills.
+    /// Grid form of the prescription, filled when PrescriptionType is Raster; a Polygon
+    /// prescription fills the polygon collection instead.
     /// </summary>
     CNHV2SpatialGrid SpatialGrid
     {

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace CNHVoyager2;
 
 /// <summary>
-/// One component of a product: an identifier plus an amount. The units are not stated here.
+/// One component of a product: an identifier plus an amount.
 /// </summary>
 [ComImport]
 [Guid("810ED59D-2285-4134-9786-61351F5E1724")]

@@ -87,8 +87,7 @@ public interface ICNHV2SetupGuidance
     }
 
     /// <summary>
-    /// The group name and the swath number together place this line within a set of swaths. Their
-    /// valid ranges are not stated here.
+    /// The group name and the swath number together place this line within a set of swaths.
     /// </summary>
     string SwathGroup
     {

@@ -17,8 +17,7 @@ public interface ICNHV2SpatialPointColl : IEnumerable
     new IEnumerator GetEnumerator();
 
     /// <summary>
-    /// DispId 0 is the COM default member, so the indexer maps onto Item. The base of the index is
-    /// not stated here.
+    /// DispId 0 is the COM default member, so the indexer maps onto Item.
     /// </summary>
     CNHV2SpatialPoint this[[In] int Index]
     {

@@ -102,7 +102,7 @@ public interface ICNHV2Task
     }
 
     /// <summary>
-    /// The time unit is not stated here.
+    /// In seconds.
     /// </summary>
     int InWorkTime
     {

@@ -5,8 +5,8 @@ using System.Runtime.InteropServices;
 namespace CNHVoyager2;
 
 /// <summary>
-/// Card records that the folder's interfaces return but do not declare: growers, operators, tags,
-/// products, boundaries and dataset properties, with the members the plug-in reads.
+/// Card records that the card objects return: growers, operators, tags, products, boundaries and
+/// dataset properties, with the members the plug-in reads.
 /// </summary>
 [ComImport] [Guid("9835348C-5E2E-43B2-8E0F-06163D123957")]
 public interface ICNHV2Grower
