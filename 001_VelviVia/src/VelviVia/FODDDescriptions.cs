@@ -113,8 +113,7 @@ namespace VelviVia
             // The description is only trusted for its IsFODD flag; creation needs a public
             // parameterless constructor on the described type, and the cast throws if the type
             // does not implement IfoFODD.
-            object instance = Activator.CreateInstance(description.Type);
-            return (IfoFODD)instance;
+            return (IfoFODD)Activator.CreateInstance(description.Type);
         }
 
         public IfoPublisher InstantiatePublisher(object vKey)
@@ -124,9 +123,7 @@ namespace VelviVia
             // both factory methods.
             if (description == null || (bool)description.IsPublisher == false)
                 return null;
-            object Instance = Activator.CreateInstance(description.Type);
-
-            return (IfoPublisher)Instance;
+            return (IfoPublisher)Activator.CreateInstance(description.Type);
         }
 
         public object IsInitialized

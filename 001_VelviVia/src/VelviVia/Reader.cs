@@ -21,7 +21,7 @@ namespace VelviVia
     [ClassInterface(ClassInterfaceType.AutoDispatch)]
     // GUID for Reader interface
     [Guid("AF3E99BB-1C79-49FC-8E76-78BB6DF80955")]
-    [FODMDescription("Reader", "Voyager Files", "Voyager Data", (FODM_DataFilters)49)]
+    [FODMDescription("Reader", "Voyager Files", "Voyager Data", FODM_DataFilters.dfDomains | FODM_DataFilters.dfOperators | FODM_DataFilters.dfProducts)]
     public class Reader : IfoFODD
     {
         private const int MB_ICONERROR = 0x10;
@@ -329,12 +329,10 @@ namespace VelviVia
             // parse pattern as regex
             var fileRegex = new Regex(filePattern, RegexOptions.IgnoreCase);
 
-            IEnumerable<string> files = from file in Directory.EnumerateFiles(path)
-                                select new { file, name = fn.GetFileName(file) }
-                                    into a
-                                    where fileRegex.IsMatch(a.name)
-                                    select a.file;
-            return files;
+            return from file in Directory.EnumerateFiles(path)
+                   let name = fn.GetFileName(file)
+                   where fileRegex.IsMatch(name)
+                   select file;
         }
 
         private void ValidateVoyager1Folder(IfoDeviceLoader oDeviceLoader, string sFolder, FODMCallback callback)

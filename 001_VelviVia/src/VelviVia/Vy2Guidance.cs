@@ -39,7 +39,7 @@ namespace VelviVia
 
             // Max throws InvalidOperationException when the field has no guidance entries, so
             // construction fails for a field without guidance lines.
-            DateTime lastDate = Helper.AsEnumerable((ICNHV2GuidanceColl)field.GuidanceCollection).Max(o => o.DateCreated);
+            DateTime lastDate = Helper.AsEnumerable(field.GuidanceCollection).Max(o => o.DateCreated);
 
             Helper.Assign(_properties, "Type", "Guidance");
             Helper.Assign(_properties, "Grower", grower.Name);
@@ -85,17 +85,17 @@ namespace VelviVia
         {
             // Read expects the same Vyg2Card type given to the constructor; any other ICard makes
             // this cast throw InvalidCastException.
-            Vyg2Card card2 = (Vyg2Card)card;
-            CNHV2Farm farm = card2.GetFarm(_farmSUID);
-            Vyg2Grower grower = card2.GetGrower(farm);
+            Vyg2Card vygCard = (Vyg2Card)card;
+            CNHV2Farm farm = vygCard.GetFarm(_farmSUID);
+            Vyg2Grower grower = vygCard.GetGrower(farm);
             CNHV2Field field = Helper.GetField(farm, _fieldSUID);
-            IfoDomain field2 = CNHInfo.GetField(loader, grower, farm, field);
+            IfoDomain domain = CNHInfo.GetField(loader, grower, farm, field);
 
             // An existing GUIDANCE property is overwritten, so importing the same field twice
             // leaves one value, not a duplicate.
-            IfoProperty guidanceProp = field2.Properties["GUIDANCE"];
+            IfoProperty guidanceProp = domain.Properties["GUIDANCE"];
             if (null == guidanceProp)
-            { guidanceProp = field2.Properties.Create("GUIDANCE", "", ""); }
+            { guidanceProp = domain.Properties.Create("GUIDANCE", "", ""); }
 
             guidanceProp.Value = _guidance;
             

@@ -25,7 +25,7 @@ namespace VelviVia
             _card = card;
             _properties = Helper.CreateProgID<IfoProperties>("FODM.foProperties");
 
-            Vyg2Grower grower = _card.GetGrower((ICNHV2Farm)farm);
+            Vyg2Grower grower = _card.GetGrower(farm);
 
             _growerSUID = farm.GrowerSUID;
             _farmSUID = farm.SUID;
@@ -109,12 +109,12 @@ namespace VelviVia
 
             // The card passed to Read replaces the one held from the constructor and is dropped
             // again afterwards, so products are looked up against the card being read.
-            _card = (Vyg2Card)(object)card;
+            _card = (Vyg2Card)card;
 
             // Grower, farm and field are found again by the SUIDs stored at construction, not by
             // the objects that were passed in then.
             CNHV2Farm cnhFarm = _card.GetFarm(_farmSUID);
-            Vyg2Grower cnhGrower = _card.GetGrower((ICNHV2Farm)cnhFarm);
+            Vyg2Grower cnhGrower = _card.GetGrower(cnhFarm);
             CNHV2Field cnhField = Helper.GetField(cnhFarm, _fieldSUID);
 
             DebugLog.Log(String.Format("[Grower]Name={0},SUID={1}", cnhGrower.Name, _growerSUID));

@@ -61,13 +61,13 @@ namespace VelviVia
 
         public double ProgressTotal => 1.0;
 
-        void IFileReader.Read(IfoSummaryLoader3 loader, FODMCallback callback, ICard readerCard)
+        void IFileReader.Read(IfoSummaryLoader3 loader, FODMCallback callback, ICard card)
         {
             // The card passed in must be a Vyg2Repository; any other ICard makes this cast throw.
-            Vyg2Repository repository = (Vyg2Repository)(object)(readerCard);
+            Vyg2Repository repository = (Vyg2Repository)card;
 
-            List<IFileReader> readerCards = new List<IFileReader>();
-            Vyg2Card v2card = ExtractCardReaders(_path, readerCards);
+            List<IFileReader> readers = new List<IFileReader>();
+            Vyg2Card v2card = ExtractCardReaders(_path, readers);
             // The card is synchronized into the repository and closed before the readers run, so
             // they must not need it open.
             try
@@ -82,16 +82,17 @@ namespace VelviVia
             // Child readers report to a callback with no target, so only the single increment
             // below reaches the caller's progress.
             FODMCallback cb = new FODMCallback(null);
-            foreach (var reader in readerCards)
+            foreach (var reader in readers)
             {
-                reader.Read(loader, cb, readerCard);
+                reader.Read(loader, cb, card);
             }
             // One step matches ProgressTotal of 1.0 for the whole card.
             callback.Increment(1.0);
 
         }
 
-        // return VygardCard
+        // Opens the card at sFolder, adds its readers to readers and returns the open card, which
+        // the caller closes.
         internal static Vyg2Card ExtractCardReaders(string sFolder, List<IFileReader> readers, FODMCallback callback = null)
         {
             Vyg2Card v2card = new Vyg2Card(sFolder);
