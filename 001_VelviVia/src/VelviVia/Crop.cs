@@ -170,7 +170,7 @@ namespace VelviVia
 
         /// <summary>
         /// This copies every value except CropType from a template. That lets several enum ids
-        /// share one name and set of units, such as the four cotton ids or the SugarCane_n ids.
+        /// share one name and set of units, such as the five cotton ids or the SugarCane_n ids.
         /// </summary>
         private Crop(CropTypeEnum eCropType, Crop crop)
         {
@@ -207,7 +207,7 @@ namespace VelviVia
         }
 
         // RMA ID : https://sdms-rma.sc.egov.usda.gov/SDMWEB/sitecrop.aspx
-        public static CropTypeEnum FindCropType(int RmaID)
+        public static CropTypeEnum FindCropType(int rmaID)
         {
             // This initial Unknown is always overwritten, because the default branch assigns None.
             // A code without a case therefore maps to None, never to Unknown.
@@ -215,7 +215,7 @@ namespace VelviVia
             // Several codes map to the same crop, and FindRmaID collapses many crops onto one
             // code, so the two directions do not round-trip. For example, FindRmaID(Wheat_Durum)
             // gives 11, and FindCropType(11) gives Wheat.
-            switch (RmaID)
+            switch (rmaID)
             {
                 case 11: eCrop = CropTypeEnum.Wheat; break;
                 case 12: eCrop = CropTypeEnum.Berries; break;
@@ -292,115 +292,115 @@ namespace VelviVia
         {
             // int.MinValue means the crop has no code. Callers must test for it before passing the
             // result to FindCropType, where it would simply map to None.
-            int crop = int.MinValue;
+            int rmaID = int.MinValue;
             switch (eCrop)
             {
-                case CropTypeEnum.Alfalfa: crop = 33; break;
+                case CropTypeEnum.Alfalfa: rmaID = 33; break;
                 // Crops mapped to int.MinValue here are listed explicitly, but they behave the
                 // same as the default branch.
-                case CropTypeEnum.Alfalfa_Forage: crop = int.MinValue; break;
-                case CropTypeEnum.Barley_Fall: crop = 91; break;
-                case CropTypeEnum.Barley_Spring: crop = 91; break;
-                case CropTypeEnum.Barley_Winter: crop = 91; break;
-                case CropTypeEnum.Beans_Adzuki: crop = 46; break;
-                case CropTypeEnum.Beans_Broad: crop = 46; break;
-                case CropTypeEnum.Beans_Edible: crop = 46; break;
-                case CropTypeEnum.Beans_Faber: crop = 46; break;
-                case CropTypeEnum.Beans_Field: crop = 47; break;
-                case CropTypeEnum.Berries: crop = int.MinValue; break;
-                case CropTypeEnum.Borage: crop = int.MinValue; break;
-                case CropTypeEnum.Buckwheat: crop = 114; break;
-                case CropTypeEnum.Bulbs: crop = int.MinValue; break;
-                case CropTypeEnum.BurntCane: crop = int.MinValue; break;
-                case CropTypeEnum.Cabbage: crop = 72; break;
-                case CropTypeEnum.Canola: crop = 15; break;
-                case CropTypeEnum.Clover_Crimson: crop = 33; break;
-                case CropTypeEnum.Clover_White: crop = 33; break;
-                case CropTypeEnum.Corn: crop = 41; break;
-                case CropTypeEnum.Corn_2: crop = 41; break;
-                case CropTypeEnum.Corn_Cob_Mix: crop = int.MinValue; break;
-                case CropTypeEnum.Cotton: crop = 21; break;
-                case CropTypeEnum.Cotton_3: crop = 21; break;
-                case CropTypeEnum.Cotton_4: crop = 21; break;
-                case CropTypeEnum.Cotton_ELS: crop = 22; break;
-                case CropTypeEnum.Cotton_Upland: crop = 21; break;
-                case CropTypeEnum.Crop_Tractor_1: crop = int.MinValue; break;
-                case CropTypeEnum.Crop_Tractor_2: crop = int.MinValue; break;
-                case CropTypeEnum.Crop_Tractor_3: crop = int.MinValue; break;
-                case CropTypeEnum.Crop_Tractor_4: crop = int.MinValue; break;
-                case CropTypeEnum.Flax_Oil: crop = 31; break;
-                case CropTypeEnum.Forage_Dry: crop = int.MinValue; break;
-                case CropTypeEnum.Forage_HalfDry: crop = int.MinValue; break;
-                case CropTypeEnum.Forage_Wet: crop = int.MinValue; break;
-                case CropTypeEnum.Fruit: crop = int.MinValue; break;
-                case CropTypeEnum.Grains_Other: crop = int.MinValue; break;
-                case CropTypeEnum.Grapes: crop = 53; break;
-                case CropTypeEnum.Grass: crop = 32; break;
-                case CropTypeEnum.Grass_Bent: crop = 32; break;
-                case CropTypeEnum.Grass_Blue: crop = 32; break;
-                case CropTypeEnum.Grass_Orchard: crop = 32; break;
-                case CropTypeEnum.Grass_Red_Fescue: crop = 32; break;
-                case CropTypeEnum.GreenCane: crop = int.MinValue; break;
-                case CropTypeEnum.Hay_and_Forage: crop = 33; break;
-                case CropTypeEnum.Hemp: crop = int.MinValue; break;
-                case CropTypeEnum.Horseradish: crop = int.MinValue; break;
-                case CropTypeEnum.Lentils: crop = 67; break;
-                case CropTypeEnum.Lettuce: crop = int.MinValue; break;
-                case CropTypeEnum.Lupins: crop = 47; break;
-                case CropTypeEnum.Maize: crop = 41; break;
-                case CropTypeEnum.Maize_CCM: crop = 41; break;
-                case CropTypeEnum.Maize_Long: crop = int.MinValue; break;
-                case CropTypeEnum.Maize_Short: crop = int.MinValue; break;
-                case CropTypeEnum.Meadowfoam: crop = 15; break;
-                case CropTypeEnum.Melons: crop = int.MinValue; break;
-                case CropTypeEnum.Millet: crop = 17; break;
-                case CropTypeEnum.Miscanthus: crop = int.MinValue; break;
-                case CropTypeEnum.Mustard: crop = int.MinValue; break;
-                case CropTypeEnum.Nuts: crop = int.MinValue; break;
-                case CropTypeEnum.Oats: crop = 16; break;
-                case CropTypeEnum.Onions: crop = 13; break;
-                case CropTypeEnum.Peanuts: crop = 75; break;
-                case CropTypeEnum.Peas_Chick: crop = 67; break;
-                case CropTypeEnum.Peas_Field: crop = 67; break;
-                case CropTypeEnum.Peas_Pigeon: crop = 67; break;
-                case CropTypeEnum.Popcorn: crop = 43; break;
-                case CropTypeEnum.Potatoes: crop = 84; break;
-                case CropTypeEnum.Rape_Seed: crop = 15; break;
-                case CropTypeEnum.Rice: crop = 18; break;
-                case CropTypeEnum.Rice_Wild: crop = 18; break;
-                case CropTypeEnum.Rye_Spring: crop = 94; break;
-                case CropTypeEnum.Rye_Winter: crop = 94; break;
-                case CropTypeEnum.Ryegrass_Annual: crop = 94; break;
-                case CropTypeEnum.Ryegrass_Per: crop = 94; break;
-                case CropTypeEnum.Safflower: crop = 49; break;
-                case CropTypeEnum.SeedCane: crop = int.MinValue; break;
-                case CropTypeEnum.Sorghum: crop = 51; break;
-                case CropTypeEnum.Sorghum_Sweet: crop = 51; break;
-                case CropTypeEnum.Soybeans: crop = 81; break;
-                case CropTypeEnum.Spices: crop = int.MinValue; break;
-                case CropTypeEnum.SugarBeets: crop = 39; break;
-                case CropTypeEnum.SugarCane: crop = 38; break;
-                case CropTypeEnum.SugarCane_0: crop = 38; break;
-                case CropTypeEnum.SugarCane_1: crop = 38; break;
-                case CropTypeEnum.SugarCane_2: crop = 38; break;
-                case CropTypeEnum.SugarCane_3: crop = 38; break;
-                case CropTypeEnum.SugarCane_4: crop = 38; break;
-                case CropTypeEnum.Sunflowers: crop = 78; break;
-                case CropTypeEnum.Tomatoes: crop = 87; break;
-                case CropTypeEnum.Triticale: crop = 94; break;
-                case CropTypeEnum.Vegetable: crop = int.MinValue; break;
-                case CropTypeEnum.Wheat: crop = 11; break;
-                case CropTypeEnum.Wheat_Durum: crop = 11; break;
-                case CropTypeEnum.Wheat_Spring: crop = 11; break;
-                case CropTypeEnum.Wheat_Winter: crop = 11; break;
-                case CropTypeEnum.Whole_Crop_Dry: crop = int.MinValue; break;
-                case CropTypeEnum.Whole_Crop_Wet: crop = int.MinValue; break;
-                case CropTypeEnum.Wood: crop = int.MinValue; break;
+                case CropTypeEnum.Alfalfa_Forage: rmaID = int.MinValue; break;
+                case CropTypeEnum.Barley_Fall: rmaID = 91; break;
+                case CropTypeEnum.Barley_Spring: rmaID = 91; break;
+                case CropTypeEnum.Barley_Winter: rmaID = 91; break;
+                case CropTypeEnum.Beans_Adzuki: rmaID = 46; break;
+                case CropTypeEnum.Beans_Broad: rmaID = 46; break;
+                case CropTypeEnum.Beans_Edible: rmaID = 46; break;
+                case CropTypeEnum.Beans_Faber: rmaID = 46; break;
+                case CropTypeEnum.Beans_Field: rmaID = 47; break;
+                case CropTypeEnum.Berries: rmaID = int.MinValue; break;
+                case CropTypeEnum.Borage: rmaID = int.MinValue; break;
+                case CropTypeEnum.Buckwheat: rmaID = 114; break;
+                case CropTypeEnum.Bulbs: rmaID = int.MinValue; break;
+                case CropTypeEnum.BurntCane: rmaID = int.MinValue; break;
+                case CropTypeEnum.Cabbage: rmaID = 72; break;
+                case CropTypeEnum.Canola: rmaID = 15; break;
+                case CropTypeEnum.Clover_Crimson: rmaID = 33; break;
+                case CropTypeEnum.Clover_White: rmaID = 33; break;
+                case CropTypeEnum.Corn: rmaID = 41; break;
+                case CropTypeEnum.Corn_2: rmaID = 41; break;
+                case CropTypeEnum.Corn_Cob_Mix: rmaID = int.MinValue; break;
+                case CropTypeEnum.Cotton: rmaID = 21; break;
+                case CropTypeEnum.Cotton_3: rmaID = 21; break;
+                case CropTypeEnum.Cotton_4: rmaID = 21; break;
+                case CropTypeEnum.Cotton_ELS: rmaID = 22; break;
+                case CropTypeEnum.Cotton_Upland: rmaID = 21; break;
+                case CropTypeEnum.Crop_Tractor_1: rmaID = int.MinValue; break;
+                case CropTypeEnum.Crop_Tractor_2: rmaID = int.MinValue; break;
+                case CropTypeEnum.Crop_Tractor_3: rmaID = int.MinValue; break;
+                case CropTypeEnum.Crop_Tractor_4: rmaID = int.MinValue; break;
+                case CropTypeEnum.Flax_Oil: rmaID = 31; break;
+                case CropTypeEnum.Forage_Dry: rmaID = int.MinValue; break;
+                case CropTypeEnum.Forage_HalfDry: rmaID = int.MinValue; break;
+                case CropTypeEnum.Forage_Wet: rmaID = int.MinValue; break;
+                case CropTypeEnum.Fruit: rmaID = int.MinValue; break;
+                case CropTypeEnum.Grains_Other: rmaID = int.MinValue; break;
+                case CropTypeEnum.Grapes: rmaID = 53; break;
+                case CropTypeEnum.Grass: rmaID = 32; break;
+                case CropTypeEnum.Grass_Bent: rmaID = 32; break;
+                case CropTypeEnum.Grass_Blue: rmaID = 32; break;
+                case CropTypeEnum.Grass_Orchard: rmaID = 32; break;
+                case CropTypeEnum.Grass_Red_Fescue: rmaID = 32; break;
+                case CropTypeEnum.GreenCane: rmaID = int.MinValue; break;
+                case CropTypeEnum.Hay_and_Forage: rmaID = 33; break;
+                case CropTypeEnum.Hemp: rmaID = int.MinValue; break;
+                case CropTypeEnum.Horseradish: rmaID = int.MinValue; break;
+                case CropTypeEnum.Lentils: rmaID = 67; break;
+                case CropTypeEnum.Lettuce: rmaID = int.MinValue; break;
+                case CropTypeEnum.Lupins: rmaID = 47; break;
+                case CropTypeEnum.Maize: rmaID = 41; break;
+                case CropTypeEnum.Maize_CCM: rmaID = 41; break;
+                case CropTypeEnum.Maize_Long: rmaID = int.MinValue; break;
+                case CropTypeEnum.Maize_Short: rmaID = int.MinValue; break;
+                case CropTypeEnum.Meadowfoam: rmaID = 15; break;
+                case CropTypeEnum.Melons: rmaID = int.MinValue; break;
+                case CropTypeEnum.Millet: rmaID = 17; break;
+                case CropTypeEnum.Miscanthus: rmaID = int.MinValue; break;
+                case CropTypeEnum.Mustard: rmaID = int.MinValue; break;
+                case CropTypeEnum.Nuts: rmaID = int.MinValue; break;
+                case CropTypeEnum.Oats: rmaID = 16; break;
+                case CropTypeEnum.Onions: rmaID = 13; break;
+                case CropTypeEnum.Peanuts: rmaID = 75; break;
+                case CropTypeEnum.Peas_Chick: rmaID = 67; break;
+                case CropTypeEnum.Peas_Field: rmaID = 67; break;
+                case CropTypeEnum.Peas_Pigeon: rmaID = 67; break;
+                case CropTypeEnum.Popcorn: rmaID = 43; break;
+                case CropTypeEnum.Potatoes: rmaID = 84; break;
+                case CropTypeEnum.Rape_Seed: rmaID = 15; break;
+                case CropTypeEnum.Rice: rmaID = 18; break;
+                case CropTypeEnum.Rice_Wild: rmaID = 18; break;
+                case CropTypeEnum.Rye_Spring: rmaID = 94; break;
+                case CropTypeEnum.Rye_Winter: rmaID = 94; break;
+                case CropTypeEnum.Ryegrass_Annual: rmaID = 94; break;
+                case CropTypeEnum.Ryegrass_Per: rmaID = 94; break;
+                case CropTypeEnum.Safflower: rmaID = 49; break;
+                case CropTypeEnum.SeedCane: rmaID = int.MinValue; break;
+                case CropTypeEnum.Sorghum: rmaID = 51; break;
+                case CropTypeEnum.Sorghum_Sweet: rmaID = 51; break;
+                case CropTypeEnum.Soybeans: rmaID = 81; break;
+                case CropTypeEnum.Spices: rmaID = int.MinValue; break;
+                case CropTypeEnum.SugarBeets: rmaID = 39; break;
+                case CropTypeEnum.SugarCane: rmaID = 38; break;
+                case CropTypeEnum.SugarCane_0: rmaID = 38; break;
+                case CropTypeEnum.SugarCane_1: rmaID = 38; break;
+                case CropTypeEnum.SugarCane_2: rmaID = 38; break;
+                case CropTypeEnum.SugarCane_3: rmaID = 38; break;
+                case CropTypeEnum.SugarCane_4: rmaID = 38; break;
+                case CropTypeEnum.Sunflowers: rmaID = 78; break;
+                case CropTypeEnum.Tomatoes: rmaID = 87; break;
+                case CropTypeEnum.Triticale: rmaID = 94; break;
+                case CropTypeEnum.Vegetable: rmaID = int.MinValue; break;
+                case CropTypeEnum.Wheat: rmaID = 11; break;
+                case CropTypeEnum.Wheat_Durum: rmaID = 11; break;
+                case CropTypeEnum.Wheat_Spring: rmaID = 11; break;
+                case CropTypeEnum.Wheat_Winter: rmaID = 11; break;
+                case CropTypeEnum.Whole_Crop_Dry: rmaID = int.MinValue; break;
+                case CropTypeEnum.Whole_Crop_Wet: rmaID = int.MinValue; break;
+                case CropTypeEnum.Wood: rmaID = int.MinValue; break;
                 // None, Unknown and every crop not listed above fall through to the no-code
                 // sentinel.
-                default: crop = int.MinValue; break;
+                default: rmaID = int.MinValue; break;
             }
-            return crop;
+            return rmaID;
         }
 
         /// <summary>

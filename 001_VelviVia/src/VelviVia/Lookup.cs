@@ -11,7 +11,7 @@ namespace VelviVia
 {
     /// <summary>
     /// Maps string SUIDs to stable 32-bit UIDs per LookupType in both directions, and persists the
-    /// mapping in Lookup.tbl beside the repository.
+    /// mapping in Lookup.tbl in the repository folder.
     /// </summary>
     static class Lookup
     {

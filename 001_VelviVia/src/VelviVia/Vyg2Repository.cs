@@ -6,7 +6,7 @@ namespace VelviVia
 {
     /// <summary>
     /// The repository folder at RepositoryPath, read as a card and written through the card
-    /// library's CNHV2Repository. Closing it saves the lookup table kept beside it.
+    /// library's CNHV2Repository. Closing it saves the lookup table kept in it.
     /// </summary>
     public class Vyg2Repository : Vyg2Card, IRepository
     {

@@ -396,7 +396,8 @@ namespace VelviVia
         {
             // All Voyager fields are attached to a CNHV2SetupFarm object so find it first.
             IfoDomain farm = domain.GetAncestors(false).Where(o => o.DomainType == FODM_DomainTypes.dtFarm).FirstOrDefault();
-            // Fields without a farm ancestor are skipped silently and are not counted as written.
+            // Fields without a farm ancestor are skipped silently, though ExportDomains still counts
+            // them as written.
             if (farm == null)
                 return;
             var setupFarm = FindFarm(farm.Key);
@@ -435,8 +436,8 @@ namespace VelviVia
                     for (int i = 1; i <= geometry.STNumGeometries(); i++)
                     {
                         var part = geometry.STGeometryN(i);
-                        // STGeometryType returns mixed-case names such as "Polygon", so this
-                        // upper-case comparison may never match.
+                        // STGeometryType returns mixed-case names such as "Polygon"; SqlString
+                        // compares them without regard to case.
                         if (part.STGeometryType() != "POLYGON")
                             continue;
 
@@ -677,7 +678,6 @@ namespace VelviVia
             else
             {
                 // center pivot doesn't have point M since its (0, 0)
-                // create points a couple of radians away, after transforming [cAngle, cRadius] into [x,y]
                 double x = 0, y = 0;
                 // B is projected around the centre to get the radius. Three points on the circle
                 // are then written: west, north and east of the centre.
@@ -812,9 +812,9 @@ namespace VelviVia
             setupProduct.Usage = GetProductUsage(foProduct);
             setupProduct.IsRestricted = foProduct.IsRestricted;
             setupProduct.IsMix = (foProduct.ProductType == FODM_ProductTypes.ptMix);
-            // 54 is the crop ID for anything that is not seed, and for seed whose crop or variety
+            // None is the crop ID for anything that is not seed, and for seed whose crop or variety
             // cannot be found.
-            setupProduct.CropID = 54;
+            setupProduct.CropID = (int)Crop.CropTypeEnum.None;
             if (setupProduct.Usage == CNHV2ProductUsage.CNHV2ProductUsageSeedPlant)
             {
                 var crop = oSummary.Crops.AsEnumerable().Where(c => c.Key == foProduct.SubType).FirstOrDefault();                      // 'Seed' product.subType = 'Crop' key
@@ -835,10 +835,10 @@ namespace VelviVia
             // The numerator of the source application unit is reused with a fixed denominator. The
             // result goes into the card's unit for the product form.
             ImpsUOM suppliedUnits = Helper.UOM.GetUOM(foProduct.AppUOM.Numerator, MPS_UOM_Units.muApplRt_USDryGalPerAc);
-            ImpsUOM wordUnits = Helper.UOM.GetUOM(productRate, MPS_UOM_Units.muApplRt_USGalPerAc);
-            setupProduct.DefaultApplicationRate = Helper.UOM.Convert(defaultApplicationRate, suppliedUnits, wordUnits);
-            setupProduct.MinimumApplicationRate = Helper.UOM.Convert(minimumApplicationRate, suppliedUnits, wordUnits);
-            setupProduct.MaximumApplicationRate = Helper.UOM.Convert(maximumApplicationRate, suppliedUnits, wordUnits);
+            ImpsUOM cardUnits = Helper.UOM.GetUOM(productRate, MPS_UOM_Units.muApplRt_USGalPerAc);
+            setupProduct.DefaultApplicationRate = Helper.UOM.Convert(defaultApplicationRate, suppliedUnits, cardUnits);
+            setupProduct.MinimumApplicationRate = Helper.UOM.Convert(minimumApplicationRate, suppliedUnits, cardUnits);
+            setupProduct.MaximumApplicationRate = Helper.UOM.Convert(maximumApplicationRate, suppliedUnits, cardUnits);
 
             if (setupProduct.IsMix)
             {
@@ -1043,15 +1043,15 @@ namespace VelviVia
             bool rasterize = ShouldRasterize(rx);
 
             IfoCallBack callBack = CallBack;
-            CNHV2SetupProduct cnvProduct = FindProduct(column.ResourceKey);
-            MPS_UOM_Units productUnits = CNHInfo.GetProductUnits(cnvProduct.Form);
+            CNHV2SetupProduct cnhProduct = FindProduct(column.ResourceKey);
+            MPS_UOM_Units productUnits = CNHInfo.GetProductUnits(cnhProduct.Form);
             ImpsUOM sourceUnits = Helper.UOM.GetUOM(column.TargetUnit);
             ImpsUOM applUnits = Helper.UOM.GetUOM(productUnits, MPS_UOM_Units.muApplRt_USGalPerAc);
 
             var setupRx = field.SetupPrescriptionCollection.NewTypedPrescription(rasterize ? CNHV2PrescriptionType.CNHV2PrescriptionTypeSpatialVariableRate : CNHV2PrescriptionType.CNHV2PrescriptionTypeTableVariableRate);
             setupRx.Name = rx.Name;
-            setupRx.ProductSUID = cnvProduct.SUID;
-            setupRx.ProductForm = cnvProduct.Form;
+            setupRx.ProductSUID = cnhProduct.SUID;
+            setupRx.ProductForm = cnhProduct.Form;
             setupRx.DefaultApplicationRate = Helper.UOM.Convert(column.DefaultValue, sourceUnits, applUnits);
 
             if (rasterize)
@@ -1116,8 +1116,8 @@ namespace VelviVia
                         for (int i = 1; i <= geometry.STNumGeometries(); i++)
                         {
                             SqlGeometry geo = geometry.STGeometryN(i);
-                            CNHV2SpatialPolygon cnvPolygon = setupRx.NewPolygon(value);
-                            ExportPoints(geo.STExteriorRing(), cnvPolygon);
+                            CNHV2SpatialPolygon cnhPolygon = setupRx.NewPolygon(value);
+                            ExportPoints(geo.STExteriorRing(), cnhPolygon);
                         }
                     }
                     while (rx.MoveNext());
