@@ -34,9 +34,9 @@ namespace MapShots.COM.UOM
         U_POUND_FORCE = 24,
         // Whatever the other argument of GetUOM already says.
         SYSDEF = 0xFFFF,
-        // 12 / 4 << 16 and 14 (US dry gallon) / 4 << 16
-        muApplRt_USGalPerAc = 12 | (4 << 16),
-        muApplRt_USDryGalPerAc = 14 | (4 << 16),
+        // 14 is the US dry gallon.
+        muApplRt_USGalPerAc = U_GALLON | (U_ACRES << 16),
+        muApplRt_USDryGalPerAc = 14 | (U_ACRES << 16),
     }
 
     public interface ImpsUOM
